@@ -1,0 +1,10 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+	/// <summary>
+	/// The constraint on R lets onResult read getStatus from any result.
+	/// </summary>
+	public interface ResultCallback<R> where R : Result
+	{
+		void onResult(R arg_Result_1);
+	}
+}

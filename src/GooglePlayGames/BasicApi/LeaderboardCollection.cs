@@ -1,0 +1,11 @@
+namespace GooglePlayGames.BasicApi
+{
+	public enum LeaderboardCollection
+	{
+		/// <summary>
+		/// Values start at 1, so 0 is not a valid collection.
+		/// </summary>
+		Public = 1,
+		Social = 2,
+	}
+}

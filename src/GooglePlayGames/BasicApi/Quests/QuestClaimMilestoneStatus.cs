@@ -1,0 +1,16 @@
+namespace GooglePlayGames.BasicApi.Quests
+{
+	public enum QuestClaimMilestoneStatus
+	{
+		/// <summary>
+		/// Success is 0; every nonzero value is a failure.
+		/// </summary>
+		Success = 0,
+		BadInput = 1,
+		InternalError = 2,
+		NotAuthorized = 3,
+		Timeout = 4,
+		MilestoneAlreadyClaimed = 5,
+		MilestoneClaimFailed = 6,
+	}
+}

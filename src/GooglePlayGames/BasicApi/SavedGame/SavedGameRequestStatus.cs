@@ -1,0 +1,15 @@
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+	public enum SavedGameRequestStatus
+	{
+		/// <summary>
+		/// Only Success is positive and every error is negative, so a check for greater than zero
+		/// means success.
+		/// </summary>
+		Success = 1,
+		TimeoutError = -1,
+		InternalError = -2,
+		AuthenticationError = -3,
+		BadInputError = -4,
+	}
+}
