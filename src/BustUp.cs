@@ -138,7 +138,7 @@ public class BustUp : SingletonMonoBehaviour <BustUp>
 
         // A tap ends the gauge. Returning false removes this task while EndCore fades everything
         // out.
-        if(Util.GetTouch()== Util.TouchState.Touch)
+        if(Util.GetTouch()== TouchInfo.Began)
 		{
 			base.StartCoroutine(EndCore ());
 			
@@ -183,7 +183,7 @@ public class BustUp : SingletonMonoBehaviour <BustUp>
 		}
 
 		// ストップ条件
-		if(Util.GetTouch()== Util.TouchState.Touch)
+		if(Util.GetTouch()== TouchInfo.Began)
 		{
 			base.StartCoroutine(EndCore ());
 

@@ -32,16 +32,18 @@ public class CsvLoader {
 		mCsvDatas = new List<object[]>();
 
 		var reader = new StringReader(csv.text);
-		var csvReader = new CsvHelper.CsvReader(reader);
+		var csvReader = new CsvHelper.CsvReader(reader, System.Globalization.CultureInfo.InvariantCulture);
 
-		// CsvReader takes the first line as the header, so row 0 here is the first data line.
+		// The first line is read as the header before the rows, so row 0 here is the first data line.
+		csvReader.Read();
+		csvReader.ReadHeader();
 		while(csvReader.Read()){
-			string[] rowRecord = csvReader.CurrentRecord;
+			string[] rowRecord = csvReader.Parser.Record;
 			mCsvDatas.Add(rowRecord); // row.
 		}
 
-		// Headers are read after the rows. Duplicate header names make Add throw.
-		string[] headerRecord = csvReader.FieldHeaders;
+		// The header read above gives the column numbers. Duplicate header names make Add throw.
+		string[] headerRecord = csvReader.HeaderRecord;
 		for(int i=0;i<headerRecord.Length;i++){
 			//ヘッダーキー情報を追加 名前,列番号
 			mCsvHeader.Add(headerRecord[i], i);

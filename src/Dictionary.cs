@@ -21,7 +21,7 @@ public class Dictionary<TKey , TValue> : System.Collections.Generic.Dictionary<T
 	}
 
 	//デフォルト値返し
-	public TValue GetValue(TKey key , TValue defaultValue){
+	public TValue GetValue(TKey key , TValue defaultValue = default(TValue)){
 		// A missing key returns defaultValue without inserting it.
 		if (this.ContainsKey (key))
 			return this [ key ];

@@ -442,7 +442,7 @@ public class Main : SingletonMonoBehaviour<Main>
             TouchInfo touch = Util.GetTouch();
             switch (touch)
             {
-                case TouchInfo.TouchStart:
+                case TouchInfo.Began:
                     Vector3 touchPosition = Util.GetTouchPosition();
                     var gameobject = Util.GetTouchGameObject(GameObjectExt.GetMainCamera(), touchPosition);
                     if (gameobject != null)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jp.co.zenvelia.share;
 
 /**
  * SNS系のボタン押下時の処理を実装したクラス

@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using iPhone_Style_Popup;
 using System;
-using NendUnityPlugin.AD;
 using DG.Tweening;
 using jp.co.zenvelia.share;
-using Maker;
 using System.IO;
 
 /// <summary>

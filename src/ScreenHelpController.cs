@@ -1,6 +1,4 @@
 using UnityEngine;
-using CWP.Extensions;
-using Ninth.Controllers;
 using UnityEngine.UI;
 
 public class ScreenHelpController : MonoBehaviourExt

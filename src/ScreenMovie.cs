@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GoogleMobileAds;
-using GoogleMobileAds.Api;
 
 /// <summary>
 /// Rewarded-video screen that grants three lives; it never destroys itself and waits for its owner.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GoogleMobileAds;
-using GoogleMobileAds.Api;
 
 /// <summary>
 /// Variant of ScreenMovie that refills lives and destroys itself when closed.

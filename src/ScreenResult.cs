@@ -132,7 +132,7 @@ public class ScreenResult : MonoBehaviourExt {
 	{
 		// The view is placed under this screen's Canvas, keeping its local layout
 		// (worldPositionStays false).
-		SkillInfoView view = Instantiate(skillInfoViewPrefab).Initialize(schema, isResultSkill: true, score: mCurrentScore);
+		SkillInfoView view = Instantiate(skillInfoViewPrefab).Initialize(schema, onCatalog: true, score: mCurrentScore);
 		view.transform.SetParent(GetComponentInChildren<Canvas>().transform, false);
 		view.Closed += onClickReturnGame;
 		view.YouTubeOpened += () => GoogleAnalyticsAgent.Instance.LogEvent("動画","リザルト",schema.SkillName,1);

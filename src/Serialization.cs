@@ -30,7 +30,7 @@ public class Serialization<TKey, TValue> : ISerializationCallbackReceiver
     { 
         // Unequal list lengths are cut to the shorter length; a duplicate key throws in Add.
         var count = System.Math.Min(keys.Count, values.Count);
-        target = new Dictionary<TKey, TValue>(count);
+        target = new Dictionary<TKey, TValue>();
         for (var i = 0; i < count; ++i)
         {
             target.Add(keys[i], values[i]);

@@ -6,7 +6,6 @@ using Item;
 using Item.Data;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using Entity.Data;
 
 namespace Item
 {

@@ -1,0 +1,10 @@
+namespace Item.Data
+{
+	/// <summary>
+	/// アイテムを購入する。
+	/// </summary>
+	public interface IItemPurchaser
+	{
+		ItemPurchaseResult Purchase();
+	}
+}

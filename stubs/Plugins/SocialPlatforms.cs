@@ -1,0 +1,40 @@
+// Stand-in for Unity's social API (UnityEngine.Social, UnityEngine.SocialPlatforms): Social forwards to the active platform.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportScore(long score, string board, Action<bool> callback);
+		void ShowLeaderboardUI();
+	}
+}
+
+namespace UnityEngine
+{
+	/// <summary>The active social platform; none until a plug-in activates itself.</summary>
+	public static class Social
+	{
+		public static ISocialPlatform Active { get; set; }
+
+		public static ILocalUser localUser { get { return Active.localUser; } }
+
+		public static void ReportScore(long score, string board, Action<bool> callback)
+		{
+			Active.ReportScore(score, board, callback);
+		}
+
+		public static void ShowLeaderboardUI()
+		{
+			Active.ShowLeaderboardUI();
+		}
+	}
+}
