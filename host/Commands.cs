@@ -25,7 +25,9 @@ namespace Host
 					Input.QueueTap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
 					break;
 				case "click":
-					Click(string.Join(" ", words.Skip(1)));
+					int n;
+					if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n)) Click(string.Join(" ", words.Skip(1).Take(words.Length - 2)), n);
+					else Click(string.Join(" ", words.Skip(1)));
 					break;
 				case "key":
 					Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
@@ -43,13 +45,14 @@ namespace Host
 			return true;
 		}
 
-		/// <summary>Presses the active, interactable Button or Selectable on the active object of that name.</summary>
-		public static bool Click(string name)
+		/// <summary>Presses the active, interactable Button or Selectable on the active object of that name (the latest made, or the Nth of them from 1 where several share it).</summary>
+		public static bool Click(string name, int nth = 0)
 		{
-			Selectable target = Engine.AllObjects()
+			Selectable[] matches = Engine.AllObjects()
 				.Where(g => g.name == name && g.activeInHierarchy)
 				.Select(g => g.GetComponent<Selectable>())
-				.LastOrDefault(s => s != null && s.interactable && s.enabled);
+				.Where(s => s != null && s.interactable && s.enabled).ToArray();
+			Selectable target = nth <= 0 ? matches.LastOrDefault() : matches.ElementAtOrDefault(nth - 1);
 			if (target == null)
 			{
 				Console.WriteLine("click: no active button named " + name);
@@ -77,6 +80,8 @@ namespace Host
 			if (text != null && text.enabled) sb.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"');
 			Sprite sprite = go.GetComponent<SpriteRenderer>()?.sprite ?? go.GetComponent<Image>()?.sprite;
 			if (sprite != null) sb.Append(" sprite=").Append(sprite.name);
+			Graphic graphic = go.GetComponent<Graphic>();
+			if (graphic != null && graphic.color != Color.white) sb.Append(string.Format(CultureInfo.InvariantCulture, " color=({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", graphic.color.r, graphic.color.g, graphic.color.b, graphic.color.a));
 			sb.AppendLine();
 			foreach (Component c in go.GetComponents<Component>())
 				foreach (string label in Engine.GuiLabels(c))

@@ -121,7 +121,7 @@ public class SkillInfoView : MonoBehaviourExt
 		// The poll task is queued before the screen is created. It only checks mScreenItem when
 		// the task runner calls it, so the field is set by then.
 		TaskExcutor.AddTask(taskWaitForAchievementView, false);
-		mScreenItem = Util.CreateInstance("Screen/ScreenAchievement");
+		mScreenItem = Util.CreateInstance("Screen/ScreenAchievementFromResult");
 		Debug.Log("ButtonOff");
 		buttonOff();
 

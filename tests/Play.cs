@@ -32,7 +32,11 @@ namespace Tests
 			if (!registered) { Host.Scenes.Register(); registered = true; }
 			Engine.Reset();
 			PlayerPrefs.Reload();
-			typeof(SaveData).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			const BindingFlags statics = BindingFlags.Static | BindingFlags.NonPublic;
+			typeof(SaveData).GetField("_Instance", statics).SetValue(null, null);
+			typeof(Main).GetField("isFastFrame", statics).SetValue(null, true);
+			Enemy.isReraCharActive = false;
+			MonoBehaviourExt.loadscenename = null;
 		}
 
 		public static void Run(params string[] commands)

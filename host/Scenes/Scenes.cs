@@ -15,9 +15,22 @@ namespace Host
 			Engine.RegisterScene("main", () => MainScene());
 			Engine.RegisterPrefab("Prefabs/Sound", SoundPrefab);
 			RegisterMainPrefabs();
+			RegisterResultPrefabs();
+			RegisterRarePrefabs();
+			RegisterItemPrefabs();
+			RegisterCollectionPrefabs();
+			RegisterScreenPrefabs();
+			RegisterRestScenes();
 		}
 
+		// Each area of the game registers its own prefabs (and scenes) in its own file.
 		static partial void RegisterMainPrefabs();
+		static partial void RegisterResultPrefabs();
+		static partial void RegisterRarePrefabs();
+		static partial void RegisterItemPrefabs();
+		static partial void RegisterCollectionPrefabs();
+		static partial void RegisterScreenPrefabs();
+		static partial void RegisterRestScenes();
 
 		static partial void MainScene();
 

@@ -123,7 +123,7 @@ namespace Achievement
         {
             if (param.mProceedCount == 0)
             {
-                AdfurikunController.Instance.ShowAdfurikunIntersAd(AdfurikunController.FrequencyType.ReturnOptionToMain);
+                AdfurikunController.Instance.ShowAdfurikunIntersAd(AdfurikunController.FrequencyType.AchievementPageChange);
             }
 
             if (AdfurikunController.Instance.IsOverAdInters())
@@ -138,7 +138,7 @@ namespace Achievement
         private bool taskWaitForeAD2(TaskParam param)
         {
             if ( param.mProceedCount == 0 ) {
-                AdfurikunController.Instance.ShowAdfurikunIntersAd ( AdfurikunController.FrequencyType.ReturnOptionToMain );
+                AdfurikunController.Instance.ShowAdfurikunIntersAd ( AdfurikunController.FrequencyType.AchievementPageChange );
             }
 
             if ( AdfurikunController.Instance.IsOverAdInters () ) {
