@@ -13,17 +13,14 @@ namespace Tests
 {
 	public class AttackTests
 	{
-		/// <summary>Boot, Title, start as a returning player with `life`; runs past the boot interstitial (always shown here).</summary>
-		static string ToMain(int life = 10)
+		/// <summary>Boot, Title, start as a returning player with `life`; runs past the boot interstitial (always shown here).
+		/// The rare warning is kept away, so that each round ends on the result.</summary>
+		static string ToMain(int life = 10, int frames = 99)
 		{
 			return Play.Output(() =>
 			{
-				Play.Start("TORTELIO");
-				Play.Frames(215);
-				PlayerPrefs.SetInt("NewGameFlg", 1);
-				SaveData.Instance.playerData["life"] = life;
-				typeof(Main).GetField("isFastFrame", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-				Play.Run("click StartButton", "frames 100");
+				Play.ToMain(true, () => SaveData.Instance.playerData["life"] = life).Set("reraEnemyGenerateTimePercent", 1000000);
+				Play.Frames(frames);
 			});
 		}
 
@@ -37,13 +34,15 @@ namespace Tests
 
 		static int ScoreOf(Enemy e) { return new CsvLoader("enemy_master").FindGetDataFromKey<int>("name", e.GetName(), "score_direct"); }
 
-		/// <summary>What one round showed: the charge, the enemies charged and what they scored, the camera's sizes.</summary>
+		/// <summary>What one round showed: the charge, the enemies charged, the score popups, hit effects and particle bursts, the camera's size.</summary>
 		class Round
 		{
 			public int charge, lifeAfterTap;
 			public string cutIn, output = "";
 			public List<Enemy> charged = new List<Enemy>();
 			public List<string> popups = new List<string>();
+			public HashSet<HitEffect> hits = new HashSet<HitEffect>();
+			public HashSet<ParticleSystem> bursts = new HashSet<ParticleSystem>();
 			public float maxSize;
 		}
 
@@ -70,6 +69,8 @@ namespace Tests
 				if (cutIn.text != "") r.cutIn = r.cutIn ?? cutIn.text;
 				foreach (Score s in UnityEngine.Object.FindObjectsOfType<Score>())
 					if (seen.Add(s)) r.popups.Add(s.Text.text);
+				r.hits.UnionWith(UnityEngine.Object.FindObjectsOfType<HitEffect>());
+				r.bursts.UnionWith(UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name.StartsWith("EnemyParticle")));
 				r.maxSize = Math.Max(r.maxSize, Camera.main.orthographicSize);
 				each?.Invoke(r);
 				return (end ?? (() => Play.Find<SkillInfoView>() != null))();
@@ -83,7 +84,7 @@ namespace Tests
 		public void J5_ATapSpendsALifeTheSecondFixesTheChargeAndChargedEnemiesRollScoreAndTheCameraZooms()
 		{
 			ToMain();
-			UnityEngine.Random.InitState(11);
+			UnityEngine.Random.InitState(3);
 			Round r = Attack(50);
 			Assert.Equal(9, r.lifeAfterTap);
 			Assert.Contains("action=施行", r.output);
@@ -92,6 +93,7 @@ namespace Tests
 			Assert.Equal(new SkillSchemaContainer().GetSchema(r.charge).SkillName, r.cutIn);
 			Assert.NotEmpty(r.charged);
 			foreach (Enemy e in r.charged) Assert.Contains("" + ScoreOf(e), r.popups);
+			Assert.Equal(r.charged.Count, r.bursts.Count);
 			Assert.Equal(r.popups.Sum(int.Parse), (int)Play.Find<ScreenResult>().Get("mCurrentScore"));
 			Assert.Equal(18f, r.maxSize);
 			Assert.Equal(11f, Camera.main.orthographicSize);
@@ -103,15 +105,15 @@ namespace Tests
 			ToMain(0);
 			string output = Play.Output(() => Play.Run("frames 200", "tap 621 500", "frames 60"));
 			Assert.DoesNotContain("施行", output);
-			Assert.False(Play.Find<BustUp>().gameObject.activeSelf && Play.Find<BustUp>().transform.position.y > -25f);
+			Assert.Equal(-25f, Play.Find<BustUp>().transform.position.y);
 			Assert.Equal(0, SaveData.Instance.playerData["life"]);
 		}
 
 		[Fact]
-		public void J5_ARollingEnemyKnocksAWalkingOneItTouchesWhichRollsAndScoresToo()
+		public void J5_ARollingEnemyKnocksAWalkingOneItTouchesWhichRollsHitsThePlayAreaAndScoresToo()
 		{
 			ToMain();
-			UnityEngine.Random.InitState(11);
+			UnityEngine.Random.InitState(3);
 			Enemy walker = null;
 			bool placed = false;
 			// Once a charged enemy rolls, a new pair spawns; one of them, walking, is put where the roller is.
@@ -132,6 +134,7 @@ namespace Tests
 			});
 			Assert.True(placed);
 			Assert.Contains("[Sound] play se_Collision1", r.output);
+			Assert.True(r.hits.Count >= 3); // one at each side of the knock, one when the knocked enemy falls back onto the play area
 			Assert.True(r.popups.Count > r.charged.Count);
 			Assert.Contains("" + ScoreOf(walker), r.popups.Skip(r.charged.Count));
 		}
@@ -140,7 +143,7 @@ namespace Tests
 		public void J6_TheResultAddsTheScoreRaisesTheHighScoreSavesPostsRecordsTheSkillAndClosingAdsThenANewRound()
 		{
 			ToMain();
-			UnityEngine.Random.InitState(11);
+			UnityEngine.Random.InitState(5);
 			SaveData.Instance.playerData["score"] = 500;
 			SaveData.Instance.playerData["highscore"] = 1;
 			Play.Find<AdfurikunController>().Set("returnResultToMain", 100);
@@ -152,6 +155,8 @@ namespace Tests
 			Assert.Equal(score, SaveData.Instance.playerData["highscore"]);
 			Assert.Contains("[Sound] play se_HighScore", r.output);
 			Assert.Contains("[GPG] ReportScore " + score + " to ", r.output);
+			Assert.Contains("[GA] screen Result", r.output);
+			Assert.Contains("category=必殺技 action=回収 label=" + r.cutIn + " value=" + r.charge, r.output);
 			Assert.Equal(1, SaveData.Instance.skillData[r.charge]);
 			SkillInfoView view = Play.Find<SkillInfoView>();
 			Assert.Equal(r.cutIn, ((Text)view.Get("nameText")).text);
@@ -164,6 +169,7 @@ namespace Tests
 			Assert.Contains("[Ad] interstitial 0 closed", output);
 			Assert.Null(Play.Find<ScreenResult>());
 			Assert.Contains("[GA] screen Main", output);
+			Assert.Contains("[Sound] play bgm_Main", output);
 			Assert.True(GameObject.Find("Life").activeInHierarchy);
 			Play.Restart();
 			Assert.Equal(500 + score, SaveData.Instance.playerData["score"]);
@@ -214,14 +220,16 @@ namespace Tests
 		[Fact]
 		public void J8_BannersShowAtStartAndTheBootInterstitialHoldsTheGameUntilItCloses()
 		{
-			string output = ToMain();
+			string output = ToMain(frames: 70);
 			Assert.Contains("[Ad] banner 0 shown", output);
 			Assert.Contains("[Ad] banner 1 shown", output);
 			Assert.Contains("[GA] screen Main", output);
-			int shown = output.IndexOf("[Ad] interstitial 0 shown"), closed = output.IndexOf("[Ad] interstitial 0 closed");
-			Assert.True(shown >= 0 && closed > shown);
-			Assert.True(output.IndexOf("bootInterstitialIsOver") > closed);
-			Assert.DoesNotContain("Enemy", output.Substring(0, closed));
+			Assert.Contains("[Ad] interstitial 0 shown", output);
+			Assert.Empty(Enemies());
+			output = Play.Output(() => Play.Frames(30));
+			int closed = output.IndexOf("[Ad] interstitial 0 closed");
+			Assert.True(closed >= 0 && output.IndexOf("bootInterstitialIsOver") > closed);
+			FramesUntil(() => Enemies().Length > 0, 200);
 		}
 	}
 }

@@ -13,10 +13,7 @@ namespace Tests
 		/// <summary>Main as a returning player with the given ad percentages, the saved collection set; then the achievement button.</summary>
 		static Main OpenCollection(int backAd, int pageAd)
 		{
-			Play.Start("TORTELIO");
-			Play.Frames(215);
-			PlayerPrefs.SetInt("NewGameFlg", 1);
-			Play.Run("click StartButton", "frames 200");
+			Play.ToMain(true, null, 200);
 			Play.Find<AdfurikunController>().Set("returnAchievementToMain", backAd).Set("achievementPageChange", pageAd).Set("returnOptionToMain", 0);
 			SaveData save = SaveData.Instance;
 			save.playerData["score"] = 1234567890;

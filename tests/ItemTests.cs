@@ -12,10 +12,7 @@ namespace Tests
 		/// <summary>Main as a returning player with that life (max 10), three life items and one of each lockon item; then the item button.</summary>
 		static Main OpenItemScreen(int life)
 		{
-			Play.Start("TORTELIO");
-			Play.Frames(215);
-			PlayerPrefs.SetInt("NewGameFlg", 1);
-			Play.Run("click StartButton", "frames 200");
+			Play.ToMain(true, null, 200);
 			SaveData save = SaveData.Instance;
 			save.playerData["life"] = life;
 			save.itemData[1] = 3;

@@ -11,18 +11,6 @@ namespace Tests
 {
 	public class MainSceneTests
 	{
-		/// <summary>Boot, Title, then its start button; `before` sets up saved data first. Main's first-frame setup is static: armed as in a new process.</summary>
-		static void ToMain(Action before = null)
-		{
-			Play.Start("TORTELIO");
-			Play.Frames(215);
-			before?.Invoke();
-			typeof(Main).GetField("isFastFrame", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-			Play.Run("click StartButton", "frames 1");
-		}
-
-		static void Returning() { PlayerPrefs.SetInt("NewGameFlg", 1); }
-
 		static void FramesUntil(Func<bool> done, int max)
 		{
 			for (int i = 0; i < max && !done(); i++) Play.Frames(1);
@@ -35,7 +23,6 @@ namespace Tests
 
 		static void AwayFor(int life, int seconds)
 		{
-			Returning();
 			SaveData.Instance.playerData["life"] = life;
 			SaveData.Instance.Save();
 			EncryptedPlayerPrefs.SetString("saveTime", DateTime.Now.AddSeconds(-seconds).ToBinary().ToString());
@@ -44,7 +31,7 @@ namespace Tests
 		[Fact]
 		public void J3_FirstLaunchOpensHelpGrantsTheItemsAndSetsTodaysThreeRefills()
 		{
-			ToMain();
+			Play.ToMain(false);
 			Play.Frames(1);
 			Assert.NotNull(Play.Find<ScreenHelpController>());
 			Assert.Equal(1, PlayerPrefs.GetInt("NewGameFlg"));
@@ -60,7 +47,7 @@ namespace Tests
 		public void J3_ReturningLaunchAsksForTheBootAdAtFrame60AndKeepsTodaysRefillCount()
 		{
 			DateTime now = DateTime.Now;
-			ToMain(() => { Returning(); PlayerPrefs.SetString("Today", "" + now.Year + now.Month + now.Day); PlayerPrefs.SetInt("MovieCnt", 1); });
+			Play.ToMain(true, () => { PlayerPrefs.SetString("Today", "" + now.Year + now.Month + now.Day); PlayerPrefs.SetInt("MovieCnt", 1); });
 			string early = Play.Output(() => Play.Frames(60));
 			string at60 = Play.Output(() => Play.Frames(1));
 			Assert.DoesNotContain("showBootInterstitial", early);
@@ -73,7 +60,7 @@ namespace Tests
 		[Fact]
 		public void J4_EnemiesWalkFromTheSpawnPointsToTheFarSideWhileTheNavigatorTalks()
 		{
-			ToMain(Returning);
+			Play.ToMain(true);
 			UnityEngine.Random.InitState(7);
 			FramesUntil(() => Play.Find<Enemy>() != null, 200);
 			Play.Frames(1);
@@ -107,7 +94,7 @@ namespace Tests
 		[Fact]
 		public void J4_BelowMaxTheLifePanelCountsDownToTheNextLifeAddsAndSavesItAndStartsAgainFrom3Minutes()
 		{
-			ToMain(() => AwayFor(8, 170));
+			Play.ToMain(true, () => AwayFor(8, 170));
 			Play.Frames(1);
 			Assert.Equal("8 10", Text("LifeNumber"));
 			Assert.Equal("00:09", LifeTime());
@@ -122,11 +109,11 @@ namespace Tests
 		[Fact]
 		public void J4_LivesEarnedWhileAwayAreAddedUpToMax()
 		{
-			ToMain(() => AwayFor(5, 400));
+			Play.ToMain(true, () => AwayFor(5, 400));
 			Play.Frames(1);
 			Assert.Equal("7 10", Text("LifeNumber"));
 			Assert.Equal("02:19", LifeTime());
-			ToMain(() => AwayFor(9, 1000));
+			Play.ToMain(true, () => AwayFor(9, 1000));
 			Play.Frames(1);
 			Assert.Equal("10 10", Text("LifeNumber"));
 			Assert.Equal("00:00", LifeTime());
@@ -135,7 +122,7 @@ namespace Tests
 		[Fact]
 		public void J4_TheRareWarningCrossesAndSpawnsEnemy10AndNoOtherWhileItLives()
 		{
-			ToMain(Returning);
+			Play.ToMain(true);
 			Play.Find<Main>().Set("reraEnemyGenerateTimePercent", 0);
 			Transform warning = GameObject.Find("WaringEffect").transform;
 			string output = Play.Output(() => FramesUntil(() => warning.position.x > -25f, 200));

@@ -37,6 +37,21 @@ namespace Tests
 			typeof(Main).GetField("isFastFrame", statics).SetValue(null, true);
 			Enemy.isReraCharActive = false;
 			MonoBehaviourExt.loadscenename = null;
+			typeof(RankingUtility).GetField("_Instance", statics).SetValue(null, new RankingUtility());
+			typeof(GooglePlayGames.PlayGamesPlatform).GetField("instance", statics).SetValue(null, null);
+			UnityEngine.Random.InitState(1);
+		}
+
+		/// <summary>Boot, Title, then its start button (as a returning player, or a first launch); `before` sets up saved data first.</summary>
+		public static Main ToMain(bool returning, Action before = null, int frames = 1, bool keepData = false)
+		{
+			Start("TORTELIO", keepData);
+			Frames(215);
+			if (returning) PlayerPrefs.SetInt("NewGameFlg", 1);
+			before?.Invoke();
+			Run("click StartButton");
+			Frames(frames);
+			return Find<Main>();
 		}
 
 		public static void Run(params string[] commands)

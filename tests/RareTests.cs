@@ -12,12 +12,7 @@ namespace Tests
 		/// </summary>
 		static void HitRareEnemy<T>(int achievementPercent, out T screen, int life = 10) where T : Component
 		{
-			Play.Start("TORTELIO");
-			Play.Frames(215);
-			PlayerPrefs.SetInt("NewGameFlg", 1);
-			SaveData.Instance.playerData["life"] = life;
-			Play.Run("click StartButton", "frames 200");
-			Main main = Play.Find<Main>();
+			Main main = Play.ToMain(true, () => SaveData.Instance.playerData["life"] = life, 200);
 			main.AchievementPercent = achievementPercent;
 			Enemy.isReraCharActive = true;
 			main.GenerateRaraEnemy();

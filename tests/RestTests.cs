@@ -52,8 +52,7 @@ namespace Tests
 		[Fact]
 		public void J18_DebugOverlaysShowTasksAndLogAndResetTheSaveData()
 		{
-			Play.Start("TORTELIO");
-			Play.Run("frames 215", "click StartButton", "frames 3");
+			Play.ToMain(false, null, 3);
 			SaveData.Instance.playerData.Add("life", 3);
 			SaveData.Instance.achievementData.Add(5, 1);
 			SaveData.Instance.Save();

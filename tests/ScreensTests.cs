@@ -12,21 +12,13 @@ namespace Tests
 {
 	public class ScreensTests
 	{
-		const BindingFlags Statics = BindingFlags.Static | BindingFlags.NonPublic;
-
 		/// <summary>
 		/// Boot, Title, start as a returning player past the boot ad (`before` sets saved data first), with the option and help
 		/// return ads always shown. The ranking statics start as in a new process.
 		/// </summary>
 		static Main ToMain(Action before = null, bool keepData = false)
 		{
-			Play.Start("TORTELIO", keepData);
-			Play.Frames(215);
-			PlayerPrefs.SetInt("NewGameFlg", 1);
-			before?.Invoke();
-			typeof(RankingUtility).GetField("_Instance", Statics).SetValue(null, new RankingUtility());
-			typeof(GooglePlayGames.PlayGamesPlatform).GetField("instance", Statics).SetValue(null, null);
-			Play.Run("click StartButton", "frames 120");
+			Play.ToMain(true, before, 120, keepData);
 			Play.Find<AdfurikunController>().Set("returnOptionToMain", 100).Set("returnHelpToMain", 100).Set("returnResultToMain", 0);
 			return Play.Find<Main>();
 		}

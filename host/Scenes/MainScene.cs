@@ -142,7 +142,8 @@ namespace Host
 			GameObject ground = Kit.Obj("PlayGround", (Transform)null, typeof(BoxCollider2D)).At(0f, -5.5f);
 			ground.tag = "PlayGround";
 			ground.GetComponent<BoxCollider2D>().isTrigger = true;
-			ground.GetComponent<BoxCollider2D>().size = new Vector2(12.4f, 11f);
+			// Wider than the zoomed-out view, so that enemies knocked up and out of it fall back in (Hit1/Hit2 effects).
+			ground.GetComponent<BoxCollider2D>().size = new Vector2(40f, 11f);
 			GameObject charge = Kit.Obj("Charge", (Transform)null, typeof(BoxCollider2D)).At(0f, -6f);
 			charge.tag = "Charge";
 			charge.GetComponent<BoxCollider2D>().isTrigger = true;
