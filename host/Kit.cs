@@ -78,6 +78,25 @@ namespace Host
 			return button;
 		}
 
+		/// <summary>The digit prefabs 0 to 9 that NumberTextImage copies (made in the prefab builder that calls it).</summary>
+		public static GameObject[] Digits()
+		{
+			var digits = new GameObject[10];
+			for (int i = 0; i < 10; i++)
+			{
+				digits[i] = Obj("Digit" + i, (Transform)null, typeof(RectTransform), typeof(Image));
+				digits[i].GetComponent<Image>().sprite = Sprite("number_" + i);
+			}
+			return digits;
+		}
+
+		/// <summary>A NumberTextImage showing up to max with the given digit prefabs.</summary>
+		public static NumberTextImage Number(string name, Transform parent, int max, GameObject[] digits)
+		{
+			return Obj(name, parent, typeof(RectTransform), typeof(NumberTextImage)).GetComponent<NumberTextImage>()
+				.Set("max", max).Set("numberImage", digits);
+		}
+
 		public static Text Text(string name, Transform parent, string text = "")
 		{
 			Text t = Obj(name, parent, typeof(RectTransform), typeof(Text)).GetComponent<Text>();

@@ -24,12 +24,6 @@ namespace Tests
 			});
 		}
 
-		static void FramesUntil(Func<bool> done, int max)
-		{
-			for (int i = 0; i < max && !done(); i++) Play.Frames(1);
-			Assert.True(done());
-		}
-
 		static Enemy[] Enemies() { return UnityEngine.Object.FindObjectsOfType<Enemy>(); }
 
 		static int ScoreOf(Enemy e) { return new CsvLoader("enemy_master").FindGetDataFromKey<int>("name", e.GetName(), "score_direct"); }
@@ -51,20 +45,20 @@ namespace Tests
 		static Round Attack(Func<BustUp, bool> fix, Func<bool> end = null, Action<Round> each = null)
 		{
 			var r = new Round();
-			FramesUntil(() => Enemies().Any(e => e.isInCharge() && Math.Abs(e.transform.position.x) < 2f), 1500);
+			Play.FramesUntil(() => Enemies().Any(e => e.isInCharge() && Math.Abs(e.transform.position.x) < 2f), 1500);
 			r.output += Play.Output(() => Play.Run("tap 621 500", "frames 1"));
 			r.lifeAfterTap = SaveData.Instance.playerData["life"];
 			BustUp bust = Play.Find<BustUp>();
 			r.output += Play.Output(() =>
 			{
-				FramesUntil(() => fix(bust), 600);
+				Play.FramesUntil(() => fix(bust), 600);
 				Play.Run("tap 621 500", "frames 2");
 			});
 			r.charge = bust.ChargePower;
 			r.charged = Enemies().Where(e => e.isInCharge()).ToList();
 			Text cutIn = ((UnityFont)Play.Find<CutIn>().Get("mTextSkill")).Text;
 			var seen = new HashSet<Score>();
-			r.output += Play.Output(() => FramesUntil(() =>
+			r.output += Play.Output(() => Play.FramesUntil(() =>
 			{
 				if (cutIn.text != "") r.cutIn = r.cutIn ?? cutIn.text;
 				foreach (Score s in UnityEngine.Object.FindObjectsOfType<Score>())
@@ -229,7 +223,7 @@ namespace Tests
 			output = Play.Output(() => Play.Frames(30));
 			int closed = output.IndexOf("[Ad] interstitial 0 closed");
 			Assert.True(closed >= 0 && output.IndexOf("bootInterstitialIsOver") > closed);
-			FramesUntil(() => Enemies().Length > 0, 200);
+			Play.FramesUntil(() => Enemies().Length > 0, 200);
 		}
 	}
 }

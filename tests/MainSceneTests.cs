@@ -1,7 +1,6 @@
 // Tests of the main scene at rest: first launch and the daily refill count (J3), idle play (J4).
 using System;
 using System.Linq;
-using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,12 +10,6 @@ namespace Tests
 {
 	public class MainSceneTests
 	{
-		static void FramesUntil(Func<bool> done, int max)
-		{
-			for (int i = 0; i < max && !done(); i++) Play.Frames(1);
-			Assert.True(done());
-		}
-
 		static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
 		static string LifeTime() { return Text("LifeTimeM") + ":" + Text("LifeTimeS"); }
@@ -62,7 +55,7 @@ namespace Tests
 		{
 			Play.ToMain(true);
 			UnityEngine.Random.InitState(7);
-			FramesUntil(() => Play.Find<Enemy>() != null, 200);
+			Play.FramesUntil(() => Play.Find<Enemy>() != null, 200);
 			Play.Frames(1);
 			Assert.Equal("10 10", Text("LifeNumber"));
 			Enemy[] enemies = UnityEngine.Object.FindObjectsOfType<Enemy>();
@@ -125,12 +118,12 @@ namespace Tests
 			Play.ToMain(true);
 			Play.Find<Main>().Set("reraEnemyGenerateTimePercent", 0);
 			Transform warning = GameObject.Find("WaringEffect").transform;
-			string output = Play.Output(() => FramesUntil(() => warning.position.x > -25f, 200));
+			string output = Play.Output(() => Play.FramesUntil(() => warning.position.x > -25f, 200));
 			Assert.Contains("[Sound] play se_Warning1", output);
-			output += Play.Output(() => FramesUntil(() => UnityEngine.Object.FindObjectsOfType<Enemy>().Any(e => e.enemyType == EnemyType.RAREITEM), 130));
+			output += Play.Output(() => Play.FramesUntil(() => UnityEngine.Object.FindObjectsOfType<Enemy>().Any(e => e.enemyType == EnemyType.RAREITEM), 130));
 			Assert.True(Math.Abs(warning.position.x) < 0.3f);
 			Enemy rare = UnityEngine.Object.FindObjectsOfType<Enemy>().First(e => e.enemyType == EnemyType.RAREITEM);
-			output += Play.Output(() => FramesUntil(() => rare == null || rare.isDead(), 500));
+			output += Play.Output(() => Play.FramesUntil(() => rare == null || rare.isDead(), 500));
 			Assert.Single(output.Split('\n'), l => l.Contains("レア！"));
 		}
 	}

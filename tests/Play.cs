@@ -63,6 +63,13 @@ namespace Tests
 
 		public static void Frames(int n) { Engine.RunFrames(n); }
 
+		/// <summary>Runs frames until done holds, at most max of them; fails if it never does.</summary>
+		public static void FramesUntil(Func<bool> done, int max)
+		{
+			for (int i = 0; i < max && !done(); i++) Frames(1);
+			Assert.True(done());
+		}
+
 		/// <summary>Captures what the game prints while the action runs.</summary>
 		public static string Output(Action action)
 		{

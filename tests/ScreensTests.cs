@@ -1,7 +1,6 @@
 // Tests of the option (J11), help (J12), ranking (J13) and life refill by video (J14) screens.
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;

@@ -98,17 +98,12 @@ namespace Host
 		internal static GameObject SkillInfoViewPrefab()
 		{
 			GameObject root = Kit.Obj("SkillInfoView", (Transform)null, typeof(RectTransform));
-			GameObject[] digits = new GameObject[10];
-			for (int i = 0; i < 10; i++)
-			{
-				digits[i] = Kit.Obj("Digit" + i, (Transform)null, typeof(RectTransform), typeof(Image));
-				digits[i].GetComponent<Image>().sprite = Kit.Sprite("number_" + i);
-			}
+			GameObject[] digits = Kit.Digits();
 			root.AddComponent<SkillInfoView>()
 				.Set("nameText", Kit.Text("SkillName", root.transform))
 				.Set("descriptionText", Kit.Text("SkillText", root.transform))
-				.Set("percentageText", Number("Percentage", root.transform, 100, digits))
-				.Set("scoreText", Number("Score", root.transform, 999999999, digits))
+				.Set("percentageText", Kit.Number("Percentage", root.transform, 100, digits))
+				.Set("scoreText", Kit.Number("Score", root.transform, 999999999, digits))
 				.Set("catalogButton", Kit.Button("SkillCatalogButton", root.transform))
 				.Set("backButton", Kit.Button("SkillBackButton", root.transform))
 				.Set("achievementButton", Kit.Button("SkillAchievementButton", root.transform))
@@ -119,12 +114,6 @@ namespace Host
 				.Set("moreOpenButton", Kit.Button("SkillMoreButton", root.transform))
 				.Fill();
 			return root;
-		}
-
-		static NumberTextImage Number(string name, Transform parent, int max, GameObject[] digits)
-		{
-			return Kit.Obj(name, parent, typeof(RectTransform), typeof(NumberTextImage)).GetComponent<NumberTextImage>()
-				.Set("max", max).Set("numberImage", digits);
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Host
 		{
 			GameObject root = Canvas("ScreenItem");
 			root.AddComponent<Item.ItemDataManager>();
-			GameObject[] digits = Digits();
+			GameObject[] digits = Kit.Digits();
 			Item.ItemListTabView shop = ItemTabView("ShopView", "ItemTab", root.transform, ItemRow("ShopRow", digits));
 			Item.ItemListTabView items = ItemTabView("ItemView", "ShopTab", root.transform, ItemRow("ItemRow", digits));
 			Button policy = ItemButton("PolicyButton", root.transform);
@@ -58,7 +58,7 @@ namespace Host
 			return root.AddComponent<Item.ItemInfoDialog>()
 				.Set("nameText", Kit.Text("nameText", root.transform))
 				.Set("descriptionText", Kit.Text("descriptionText", root.transform))
-				.Set("countText", Number("countText", root.transform, digits))
+				.Set("countText", Kit.Number("countText", root.transform, 999, digits))
 				.Set("image", Kit.Obj("image", root, typeof(RectTransform), typeof(Image)).GetComponent<Image>())
 				.Set("backButton", ItemButton("InfoBackButton", root.transform))
 				.Set("useButton", ItemButton("UseButton", root.transform))
@@ -85,7 +85,7 @@ namespace Host
 			GameObject row = Kit.Obj(name, (Transform)null, typeof(RectTransform), typeof(Image));
 			return row.AddComponent<Item.ItemListViewRow>()
 				.Set("button", Kit.Button(name + "Button", row.transform))
-				.Set("countText", Number("countText", row.transform, digits))
+				.Set("countText", Kit.Number("countText", row.transform, 999, digits))
 				.Set("nameText", Kit.Text("nameText", row.transform))
 				.Set("descriptionText", Kit.Text("descriptionText", row.transform))
 				.Set("icon", Kit.Obj("icon", row, typeof(RectTransform), typeof(Image)).GetComponent<Image>())
@@ -97,25 +97,6 @@ namespace Host
 			Text money = Kit.Text("money", parent, "¥");
 			money.gameObject.SetActive(false);
 			return money;
-		}
-
-		static NumberTextImage Number(string name, Transform parent, GameObject[] digits)
-		{
-			return Kit.Obj(name, parent, typeof(RectTransform), typeof(NumberTextImage)).GetComponent<NumberTextImage>()
-				.Set("max", 999)
-				.Set("numberImage", digits);
-		}
-
-		/// <summary>The digit prefabs 0 to 9 that NumberTextImage copies.</summary>
-		static GameObject[] Digits()
-		{
-			var digits = new GameObject[10];
-			for (int i = 0; i < 10; i++)
-			{
-				digits[i] = Kit.Obj("Digit" + i, (Transform)null, typeof(RectTransform), typeof(Image));
-				digits[i].GetComponent<Image>().sprite = Kit.Sprite("number_" + i);
-			}
-			return digits;
 		}
 
 		static Button ItemButton(string name, Transform parent)

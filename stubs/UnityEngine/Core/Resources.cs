@@ -18,13 +18,12 @@ namespace UnityEngine
 	{
 		static string root;
 
-		/// <summary>src/Resources, found upward from the program's folder (UNITY_STANDIN_RESOURCES points elsewhere).</summary>
+		/// <summary>src/Resources, found upward from the program's folder.</summary>
 		public static string Root
 		{
 			get
 			{
 				if (root != null) return root;
-				root = Environment.GetEnvironmentVariable("UNITY_STANDIN_RESOURCES");
 				for (string dir = AppContext.BaseDirectory; root == null && dir != null; dir = Path.GetDirectoryName(dir))
 					if (Directory.Exists(Path.Combine(dir, "src", "Resources"))) root = Path.Combine(dir, "src", "Resources");
 				return root ?? (root = Path.Combine(Directory.GetCurrentDirectory(), "src", "Resources"));
