@@ -51,7 +51,7 @@ namespace Host
 			for (Type t = target.GetType(); t != null && t.Assembly == target.GetType().Assembly; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Fields | BindingFlags.DeclaredOnly))
 				{
-					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized) continue;
+					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					bool isGo = f.FieldType == typeof(GameObject);
 					if (!isGo && !(typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)) continue;
 					if (f.GetValue(target) as UnityEngine.Object) continue;

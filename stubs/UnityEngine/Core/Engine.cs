@@ -400,7 +400,7 @@ namespace UnityEngine.StandIn
 			for (Type t = type; t != null && t != stop && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
-					if (f.IsNotSerialized) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					bool copy = IsStub(t) || ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && Serializable(f.FieldType));
 					if (copy) f.SetValue(dst, CloneValue(f.GetValue(src), map));
 				}
