@@ -67,8 +67,8 @@ namespace Tests
 		public void J7_TwitterIsLoggedOnlyOnSuccess()
 		{
 			HitRareEnemy(100, out ScreenAchievement screen);
-			Assert.DoesNotContain("[GA]", Play.Output(() => screen.SendMessage("OnCallBackTweet", "error")));
-			Assert.Contains("action=Twitter", Play.Output(() => screen.SendMessage("OnCallBackTweet", "success")));
+			Assert.DoesNotContain("[GA]", Play.Output(() => screen.gameObject.SendMessage("OnCallBackTweet", "error")));
+			Assert.Contains("action=Twitter", Play.Output(() => screen.gameObject.SendMessage("OnCallBackTweet", "success")));
 		}
 
 		[Theory]

@@ -54,10 +54,6 @@ namespace UnityEngine.Events
 
 		protected void AddCall(Delegate call) { runtimeCalls.Add(call); }
 
-		protected void RemoveCall(Delegate call) { runtimeCalls.RemoveAll(d => d.Equals(call)); }
-
-		public void RemoveAllListeners() { runtimeCalls.Clear(); }
-
 		/// <summary>Calls the persistent listeners and gives the runtime ones as they were before, for the caller to call next, as Unity orders them.</summary>
 		protected Delegate[] InvokePersistent()
 		{
@@ -106,8 +102,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { AddCall(call); }
-
-		public void RemoveListener(UnityAction call) { RemoveCall(call); }
 
 		public void Invoke()
 		{

@@ -21,12 +21,5 @@ namespace UnityEngine
 			return layerName != null && layers.TryGetValue(layerName, out layer) ? layer : -1;
 		}
 
-		public static string LayerToName(int layer)
-		{
-			foreach (KeyValuePair<string, int> pair in layers)
-				if (pair.Value == layer)
-					return pair.Key;
-			return string.Empty;
-		}
 	}
 }

@@ -28,11 +28,9 @@ namespace UnityEngine
 		internal static void Reload() { values = null; }
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 
 		static T Get<T>(string key, T defaultValue)
@@ -41,8 +39,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out value) && value is T t ? t : defaultValue;
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()

@@ -188,17 +188,6 @@ namespace UnityEngine.StandIn
 			return true;
 		}
 
-		internal static object Call(Component c, string name, object arg, bool logMissing)
-		{
-			MethodInfo m = FindMethod(c.GetType(), name, arg != null);
-			if (m == null)
-			{
-				if (logMissing) Debug.LogError("Trying to Invoke method: " + c.GetType().Name + "." + name + " couldn't be called.");
-				return null;
-			}
-			return Invoke(c, m, arg);
-		}
-
 		static object Invoke(Component c, MethodInfo m, object arg)
 		{
 			object result = null;

@@ -7,11 +7,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return StandIn.Engine.FrameTime * timeScale; } }
-		public static float unscaledDeltaTime { get { return StandIn.Engine.FrameTime; } }
-		public static float fixedDeltaTime { get { return StandIn.Engine.FrameTime; } }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get { return StandIn.Engine.FrameCount * StandIn.Engine.FrameTime; } }
-		public static int frameCount { get { return StandIn.Engine.FrameCount; } }
 		internal static void Advance() { time += deltaTime; }
 		internal static void Reset() { time = 0f; timeScale = 1f; }
 	}
@@ -20,9 +16,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 		public int tapCount { get; set; }
 	}

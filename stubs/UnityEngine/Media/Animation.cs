@@ -45,10 +45,6 @@ namespace UnityEngine
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, slope, slope), new Keyframe(timeEnd, valueEnd, slope, slope));
 		}
 
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-		}
 	}
 
 	public class AnimationEvent
@@ -178,8 +174,6 @@ namespace UnityEngine
 				return states[name] = new AnimationState { name = name, clip = c };
 			}
 		}
-
-		public void AddClip(AnimationClip clip, string newName) { clips.Add(clip); clipNames.Add(newName); }
 
 		public AnimationClip GetClip(string name)
 		{
