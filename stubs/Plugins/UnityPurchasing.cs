@@ -8,7 +8,7 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable }
 
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
 	public enum PurchaseFailureReason { PaymentDeclined }
 
@@ -43,13 +43,11 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 
-		public ProductDefinition(string id, string storeSpecificId, ProductType type)
+		public ProductDefinition(string id, string storeSpecificId)
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 	}
 
@@ -79,9 +77,7 @@ namespace UnityEngine.Purchasing
 
 	public class PurchaseEventArgs
 	{
-		public Product purchasedProduct { get; private set; }
-
-		internal PurchaseEventArgs(Product purchasedProduct) { this.purchasedProduct = purchasedProduct; }
+		internal PurchaseEventArgs() { }
 	}
 
 	public interface IStoreListener
@@ -129,8 +125,7 @@ namespace UnityEngine.Purchasing
 	{
 		class GooglePlayConfiguration : IGooglePlayConfiguration
 		{
-			internal string PublicKey;
-			public void SetPublicKey(string key) { PublicKey = key; }
+			public void SetPublicKey(string key) { }
 		}
 
 		internal readonly StandardPurchasingModule Module;
@@ -144,7 +139,7 @@ namespace UnityEngine.Purchasing
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
 			var storeId = storeIDs == null ? null : storeIDs.IdFor(Module.StoreName);
-			Products.Add(new ProductDefinition(id, storeId ?? id, type));
+			Products.Add(new ProductDefinition(id, storeId ?? id));
 			return this;
 		}
 
@@ -192,7 +187,7 @@ namespace UnityEngine.Purchasing
 			if (StoreTestHooks.payNext) {
 				StoreTestHooks.payNext = false;
 				Debug.Log("[IAP] purchase " + product.definition.id + ": paid");
-				listener.ProcessPurchase(new PurchaseEventArgs(product));
+				listener.ProcessPurchase(new PurchaseEventArgs());
 				return;
 			}
 			Debug.Log("[IAP] purchase " + product.definition.id + ": unpaid");

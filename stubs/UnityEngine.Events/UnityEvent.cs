@@ -26,12 +26,6 @@ namespace UnityEngine.Events
 			persistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
 		}
 
-		/// <summary>Wires methodName of target with one fixed argument, as the inspector would. Copied by Instantiate.</summary>
-		public void AddPersistentListener(Object target, string methodName, object argument)
-		{
-			persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, hasArgument = true, argument = argument });
-		}
-
 		/// <summary>A copy for an instantiated object: persistent calls with their targets remapped, no runtime listeners.</summary>
 		internal UnityEventBase CloneForInstantiate(Func<Object, Object> remap)
 		{

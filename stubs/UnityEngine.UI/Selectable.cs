@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
 		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
 
-		public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
+		public Image image { get { return m_TargetGraphic as Image; } }
 
 		protected override void Awake()
 		{
@@ -76,7 +76,7 @@ namespace UnityEngine.UI
 
 		[SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-		public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+		public ButtonClickedEvent onClick { get { return m_OnClick; } }
 
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{

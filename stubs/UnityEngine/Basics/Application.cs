@@ -7,27 +7,20 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
 		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16,
 	}
 
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2,
 	}
 
 	public enum LogType
 	{
 		Error = 0,
-		Assert = 1,
 		Warning = 2,
 		Log = 3,
 		Exception = 4,
@@ -40,7 +33,6 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceived;
 
 		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = -1;
@@ -64,11 +56,6 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			Console.WriteLine("[OpenURL] " + url);
-		}
-
-		public static void Quit()
-		{
-			Console.WriteLine("[Quit]");
 		}
 
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)

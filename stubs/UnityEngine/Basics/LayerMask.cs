@@ -10,11 +10,6 @@ namespace UnityEngine
 			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }, { "Enemy", 8 },
 		};
 
-		public int value;
-
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-
 		public static int NameToLayer(string layerName)
 		{
 			int layer;

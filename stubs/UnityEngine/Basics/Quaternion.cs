@@ -55,7 +55,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap(double radians)
@@ -81,9 +80,6 @@ namespace UnityEngine
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) { return Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.999999f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
 		public override bool Equals(object other) { return other is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w; }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }

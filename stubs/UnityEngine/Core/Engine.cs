@@ -36,7 +36,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<string, Func<GameObject>> prefabBuilders = new Dictionary<string, Func<GameObject>>(StringComparer.OrdinalIgnoreCase);
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static int deferDepth, assetDepth, creationCounter;
+		static int deferDepth, assetDepth;
 		static string pendingScene;
 
 		public static int FrameCount { get; private set; }
@@ -79,7 +79,6 @@ namespace UnityEngine.StandIn
 			go.SetTransform(t);
 			go.components.Add(t);
 			if (assetDepth > 0) { go.isAsset = true; return; }
-			go.creationOrder = creationCounter++;
 			objects.Add(go);
 			if (deferDepth > 0) pendingAwake.Add(go);
 		}
@@ -201,7 +200,7 @@ namespace UnityEngine.StandIn
 			if (result is IEnumerator routine && c is MonoBehaviour mb && m.Name != "StartCoroutine")
 			{
 				if (mb.destroyed || !mb.gameObject.activeInHierarchy) return result;
-				return Coroutine.Start(mb, routine, m.Name);
+				return Coroutine.Start(mb, routine);
 			}
 			return result;
 		}
@@ -222,7 +221,7 @@ namespace UnityEngine.StandIn
 				if (c.started && c is Behaviour b && b.isActiveAndEnabled) Send(c, name, null, false);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, physics, Update, coroutines, ticks, LateUpdate, OnGUI, end of frame.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, physics, Update, coroutines, ticks, OnGUI, end of frame.</summary>
 		public static void Step()
 		{
 			FrameCount++;
@@ -233,10 +232,9 @@ namespace UnityEngine.StandIn
 			Phase("FixedUpdate");
 			Physics2D.Step();
 			Phase("Update");
-			Coroutine.ResumeAll(false);
+			Coroutine.ResumeAll();
 			foreach (Component c in LiveComponents())
 				if (c is IEngineTick tick && (!(c is Behaviour b) || b.isActiveAndEnabled)) tick.EngineTick();
-			Phase("LateUpdate");
 			GuiRecorder.labels.Clear();
 			foreach (Component c in LiveComponents())
 				if (c.started && c is Behaviour b && b.isActiveAndEnabled && FindMethod(c.GetType(), "OnGUI", false) != null)
@@ -245,7 +243,6 @@ namespace UnityEngine.StandIn
 					Send(c, "OnGUI", null, false);
 					GuiRecorder.current = null;
 				}
-			Coroutine.ResumeAll(true);
 			EndOfFrame();
 		}
 
@@ -336,7 +333,7 @@ namespace UnityEngine.StandIn
 			Coroutine.Reset();
 		}
 
-		internal static Object Instantiate(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -349,7 +346,6 @@ namespace UnityEngine.StandIn
 				copy = CloneTree(source, map, pairs);
 				foreach (var pair in pairs) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), typeof(Component), map);
 				copy.name = source.name + "(Clone)";
-				if (parent != null) copy.transform.SetParent(parent, worldStays || position.HasValue);
 				if (position.HasValue) copy.transform.position = position.Value;
 				if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			}

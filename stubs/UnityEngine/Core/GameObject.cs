@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool dontDestroyOnLoad;
 		internal bool isAsset;
-		internal int creationOrder;
 		Transform transformValue;
 		string tagValue = "Untagged";
 
@@ -79,8 +78,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
 		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-
-		public Component GetComponentInChildren(Type type) { return (Component)GetComponentsInChildren(type, false).FirstOrDefault(); }
 
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 

@@ -9,6 +9,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		Mesh meshValue;
-		public Mesh mesh { get { return meshValue ?? (meshValue = new Mesh()); } set { meshValue = value; } }
+		public Mesh mesh { get { return meshValue ?? (meshValue = new Mesh()); } }
 	}
 }

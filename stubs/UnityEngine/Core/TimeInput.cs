@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public enum KeyCode
@@ -43,7 +42,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && touch.HasValue && touch.Value.phase == TouchPhase.Ended; }
 		public static bool GetMouseButton(int button) { return button == 0 && touch.HasValue && touch.Value.phase != TouchPhase.Ended; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 
 		/// <summary>The host's tap: Began on the next frame, Ended on the one after (pixels, origin bottom left).</summary>
 		public static void QueueTap(float x, float y) { taps.Enqueue(new Vector2(x, y)); }
@@ -56,8 +54,8 @@ namespace UnityEngine
 			keysDown.Clear();
 			keysDown.UnionWith(queuedKeys);
 			queuedKeys.Clear();
-			if (touch.HasValue && touch.Value.phase == TouchPhase.Began) touch = new Touch { position = touch.Value.position, phase = TouchPhase.Ended, tapCount = 1 };
-			else if (taps.Count > 0) touch = new Touch { position = taps.Dequeue(), phase = TouchPhase.Began, tapCount = 1 };
+			if (touch.HasValue && touch.Value.phase == TouchPhase.Began) touch = new Touch { position = touch.Value.position, phase = TouchPhase.Ended };
+			else if (taps.Count > 0) touch = new Touch { position = taps.Dequeue(), phase = TouchPhase.Began };
 			else touch = null;
 			if (touch.HasValue) mousePosition = new Vector3(touch.Value.position.x, touch.Value.position.y, 0f);
 		}

@@ -102,8 +102,5 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-
-		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 	}
 }

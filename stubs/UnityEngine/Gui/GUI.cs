@@ -9,8 +9,6 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		public static void Label(string text, params GUILayoutOption[] options) { GuiText.Report(text); }
-
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GuiText.Report(text); }
 
 		public static void BeginArea(Rect screenRect) { }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public struct Keyframe
 	{
@@ -145,7 +145,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public AnimationClip clip;
 		public float time;
 		public float speed = 1f;
@@ -171,7 +170,7 @@ namespace UnityEngine
 				if (states.TryGetValue(name, out s)) return s;
 				AnimationClip c = GetClip(name);
 				if (c == null) return null;
-				return states[name] = new AnimationState { name = name, clip = c };
+				return states[name] = new AnimationState { clip = c };
 			}
 		}
 
@@ -204,7 +203,7 @@ namespace UnityEngine
 			double from = s.time;
 			s.time += Time.deltaTime * s.speed;
 			WrapMode m = s.clip.wrapMode;
-			// Once/Clamp/Default stop at the end (or at the start when played backwards) and rewind.
+			// Once (or no mode set) stops at the end (or at the start when played backwards) and rewinds.
 			bool done = m != WrapMode.Loop && m != WrapMode.PingPong && m != WrapMode.ClampForever && (s.speed >= 0f ? s.time >= s.length : s.time <= 0f);
 			s.clip.Sample(gameObject, s.time);
 			s.clip.FireEvents(gameObject, from, done && s.speed > 0f ? double.MaxValue : s.time);

@@ -10,8 +10,6 @@ namespace UnityEngine
 		[NonSerialized] bool playing;
 		[NonSerialized] float elapsed;
 
-		public bool isPlaying { get { return playing; } }
-
 		public bool isStopped { get { return !playing; } }
 
 		public void Play() { playing = true; elapsed = 0f; }

@@ -29,7 +29,7 @@ namespace UnityEngine
 		[NonSerialized] Material instance;
 
 		// Each renderer gets its own material on first use, as Unity copies the shared one.
-		public Material material { get { return instance ?? (instance = new Material()); } set { instance = value; } }
+		public Material material { get { return instance ?? (instance = new Material()); } }
 
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
@@ -38,7 +38,7 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
+		public bool flipX;
 
 		// World bounds: the sprite's size under the transform's scale, at its position.
 		public override Bounds bounds
@@ -62,7 +62,7 @@ namespace UnityEngine
 		public bool HasProperty(string propertyName) { return propertyName == "_Color"; }
 	}
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { ARGB32 = 5 }
 
 	public class Texture : Object
 	{
