@@ -11,7 +11,7 @@ namespace Host
 		static partial void RegisterRarePrefabs()
 		{
 			Engine.RegisterPrefab("Prefabs/Screen/ResultAchievement", ResultAchievement);
-			Engine.RegisterPrefab("Prefabs/ScreenMovie", ScreenMovie);
+			Engine.RegisterPrefab("Prefabs/ScreenMovie", () => MovieScreen<ScreenMovie>("ScreenMovie", "MovieBackButton", "MoviePlayButton"));
 		}
 
 		/// <summary>Title and text (UnityFont on a Text), icon and comment images, the back button (hidden in Awake) and the four share buttons.</summary>
@@ -30,18 +30,6 @@ namespace Host
 				.Set("LineOpenButton", Kit.Button("LineOpenButton", root.transform))
 				.Set("TumblrOpenButton", Kit.Button("TumblrOpenButton", root.transform))
 				.Set("moreOpenButton", Kit.Button("MoreOpenButton", root.transform));
-			return root;
-		}
-
-		/// <summary>Close and movie buttons (wired in Start) and the result dialog prefab shown when the video ends.</summary>
-		static GameObject ScreenMovie()
-		{
-			GameObject root = Canvas("ScreenMovie");
-			GameObject dialog = Resources.Load<GameObject>("Prefabs/ItemResultDialog");
-			root.AddComponent<ScreenMovie>()
-				.Set("backButton", Kit.Button("MovieBackButton", root.transform))
-				.Set("movieButton", Kit.Button("MoviePlayButton", root.transform))
-				.Set("itemResultDialogPrefab", dialog == null ? null : dialog.GetComponent<Item.ItemResultDialog>());
 			return root;
 		}
 	}

@@ -11,7 +11,7 @@ namespace Host
 		{
 			Engine.RegisterPrefab("Prefabs/Screen/ScreenOption", ScreenOption);
 			Engine.RegisterPrefab("Prefabs/Screen/ScreenHelp", ScreenHelp);
-			Engine.RegisterPrefab("Prefabs/ScreenMovie2", ScreenMovie2);
+			Engine.RegisterPrefab("Prefabs/ScreenMovie2", () => MovieScreen<ScreenMovie2>("ScreenMovie2", "Movie2BackButton", "Movie2MovieButton"));
 		}
 
 		/// <summary>Sound toggle (on/off sprites, on by default), return, terms and privacy buttons; the controller wires them in Awake.</summary>
@@ -54,14 +54,14 @@ namespace Host
 			return root;
 		}
 
-		/// <summary>The life refill by video: close and movie buttons (wired in Start) and the result dialog prefab.</summary>
-		static GameObject ScreenMovie2()
+		/// <summary>A reward-video screen (ScreenMovie, ScreenMovie2): close and movie buttons (wired in Start) and the result dialog prefab.</summary>
+		internal static GameObject MovieScreen<T>(string name, string backButton, string movieButton) where T : Component
 		{
-			GameObject root = Canvas("ScreenMovie2");
+			GameObject root = Canvas(name);
 			GameObject dialog = Resources.Load<GameObject>("Prefabs/ItemResultDialog");
-			root.AddComponent<ScreenMovie2>()
-				.Set("backButton", Kit.Button("Movie2BackButton", root.transform))
-				.Set("movieButton", Kit.Button("Movie2MovieButton", root.transform))
+			root.AddComponent<T>()
+				.Set("backButton", Kit.Button(backButton, root.transform))
+				.Set("movieButton", Kit.Button(movieButton, root.transform))
 				.Set("itemResultDialogPrefab", dialog == null ? null : dialog.GetComponent<Item.ItemResultDialog>());
 			return root;
 		}
