@@ -82,6 +82,8 @@ namespace Host
 			if (sprite != null) sb.Append(" sprite=").Append(sprite.name);
 			Graphic graphic = go.GetComponent<Graphic>();
 			if (graphic != null && graphic.color != Color.white) sb.Append(string.Format(CultureInfo.InvariantCulture, " color=({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", graphic.color.r, graphic.color.g, graphic.color.b, graphic.color.a));
+			Vector3 scale = go.transform.localScale;
+			if ((scale - Vector3.one).sqrMagnitude > 1e-10f) sb.Append(string.Format(CultureInfo.InvariantCulture, " scale=({0:0.##}, {1:0.##}, {2:0.##})", scale.x, scale.y, scale.z));
 			sb.AppendLine();
 			foreach (Component c in go.GetComponents<Component>())
 				foreach (string label in Engine.GuiLabels(c))

@@ -155,6 +155,9 @@ namespace Tests
 			SkillInfoView view = Play.Find<SkillInfoView>();
 			Assert.Equal(r.cutIn, ((Text)view.Get("nameText")).text);
 			Assert.Equal("" + score, string.Concat(((NumberTextImage)view.Get("scoreText")).transform.Cast<Transform>().Select(d => d.name[5])));
+			string show = Play.Show();
+			Assert.Contains("sprite=skill" + r.charge + "\n", show);
+			Assert.Contains("sprite=comment" + r.charge + "\n", show);
 
 			string output = Play.Output(() => Play.Run("click SkillBackButton", "frames 10"));
 			Assert.Contains("[Ad] interstitial 0 shown", output);

@@ -82,6 +82,7 @@ namespace Tests
 			var csv = new CsvLoader("navi_message");
 			Assert.True(messages.Count > 1);
 			Assert.All(messages, m => Assert.Contains(m, Enumerable.Range(0, csv.Count()).Select(i => csv.GetData<string>(i, "message"))));
+			Assert.Equal(csv.FindGetDataFromKey<string>("message", Text("NaviMessage"), "icon"), GameObject.Find("NaviIcon").GetComponent<Image>().sprite.name);
 		}
 
 		[Fact]

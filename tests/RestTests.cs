@@ -94,6 +94,7 @@ namespace Tests
 			var button = cell.GetComponent<ButtonAnimatior>();
 			button.OnPointerDown(null);
 			Assert.Equal(new Vector3(0.9f, 0.9f, 1f), cell.transform.localScale);
+			Assert.Contains("Pop (0, 0) scale=(0.9, 0.9, 1)", Play.Show());
 			button.OnPointerUp(null);
 			Assert.Equal(Vector3.one, cell.transform.localScale);
 
