@@ -6,6 +6,7 @@ public class BannerManagerScript : SingletonMonoBehaviour<BannerManagerScript>
 {
 	private AdfurikunUtility adfurikunUtility;
 	int IndexInters;
+	bool isBannerShown;
 	
 	void Awake ()
 	{
@@ -58,6 +59,7 @@ public class BannerManagerScript : SingletonMonoBehaviour<BannerManagerScript>
         {
 			ShowAdfurikunBannerAd(0, true);
 			ShowAdfurikunBannerAd(1, true);
+			isBannerShown = true;
             return false;
         }
         return true;
@@ -72,8 +74,10 @@ public class BannerManagerScript : SingletonMonoBehaviour<BannerManagerScript>
 		// 表示するインタースティシャルのindex指定
 		IndexInters = index;
 		
-		// Clearing first drops any pending interstitial task, so only the latest index is shown.
+		// Clearing first drops any pending interstitial task, so only the latest index is shown. A
+		// banner wait that is still pending is queued again ahead of it.
 		TaskClear();
+		if (!isBannerShown) { TaskExcutor.AddTask(taskWaitForBanner); }
 		TaskExcutor.AddTask(taskViewADInters);
 	}
 	bool taskViewADInters(TaskParam param)

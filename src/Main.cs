@@ -88,6 +88,7 @@ public class Main : SingletonMonoBehaviour<Main>
     private ScreenResult ScreeResult;
     private GameObjectExt mScreenItem;
     private bool isWaitingLeaderboard;
+    private int leaderboardWaitCount;
     private GameObjectExt mScreenHelp;
     private GameObjectExt mScreenOption;
 
@@ -99,9 +100,10 @@ public class Main : SingletonMonoBehaviour<Main>
     {
         // With no SoundManager the scene was opened directly, so the boot scene is loaded instead.
         // Returning here skips the analytics call, which would otherwise run against a missing
-        // setup.
+        // setup, and the disabled component skips Start and Update until the load.
         if (SoundManager.Instance == null) {
             SceneManager.LoadScene ("TORTELIO");
+            enabled = false;
             return;
         }
         GoogleAnalyticsAgent.Instance.LogScreen (GoogleAnalyticsAgent.LogScreenType.Main);
@@ -170,10 +172,8 @@ public class Main : SingletonMonoBehaviour<Main>
                 SaveData.Instance.Save();
             }
 
-            // The date key has no zero padding. For example, 2024-1-11 and 2024-11-1 both give
-            // "2024111", so two different days can share a key and the refill would not happen on
-            // the second one.
-            var today = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString() + System.DateTime.Now.Day.ToString();
+            // The date key is zero padded (yyyyMMdd), so two different days never share a key.
+            var today = System.DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
             if (PlayerPrefs.GetString("Today") != today)
             {
                  // 日付更新
@@ -843,8 +843,9 @@ public class Main : SingletonMonoBehaviour<Main>
             return;
         }
         // Update polls processLeaderBoard until the login settles. NONE keeps the game paused and
-        // waiting.
+        // waiting for up to 300 frames.
         isWaitingLeaderboard = true;
+        leaderboardWaitCount = 0;
         SetPause(true);
     }
 
@@ -856,6 +857,11 @@ public class Main : SingletonMonoBehaviour<Main>
         switch (mRanking.getState())
         {
             case RankingLoginState.NONE:         // ラインキングにログインしていない、失敗した。
+                if (++leaderboardWaitCount > 300)
+                {
+                    SetPause(false);
+                    isWaitingLeaderboard = false;
+                }
                 break;
             case RankingLoginState.OK:           // ラインキングにログインした。
                 mRanking.ShowLeaderboard();

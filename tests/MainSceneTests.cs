@@ -40,7 +40,7 @@ namespace Tests
 		public void J3_ReturningLaunchAsksForTheBootAdAtFrame60AndKeepsTodaysRefillCount()
 		{
 			DateTime now = DateTime.Now;
-			Play.ToMain(true, () => { PlayerPrefs.SetString("Today", "" + now.Year + now.Month + now.Day); PlayerPrefs.SetInt("MovieCnt", 1); });
+			Play.ToMain(true, () => { PlayerPrefs.SetString("Today", now.ToString("yyyyMMdd")); PlayerPrefs.SetInt("MovieCnt", 1); });
 			string early = Play.Output(() => Play.Frames(60));
 			string at60 = Play.Output(() => Play.Frames(1));
 			Assert.DoesNotContain("showBootInterstitial", early);

@@ -105,6 +105,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void J13_ASignInThatNeverAnswersHoldsTheGameOnlyUntilTheWaitRunsOut()
+		{
+			Main main = ToMain();
+			RankingUtility.Instance.Init();
+			// The sign-in callback has not arrived: the state stays NONE.
+			const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			object services = typeof(RankingUtility).GetField("leaderboard", field).GetValue(RankingUtility.Instance);
+			typeof(GooglePlayGameServices).GetField("mbState", field).SetValue(services, RankingLoginState.NONE);
+			Play.Run("click RankingButton", "frames 250");
+			Assert.True(main.isTaskPause());
+			Play.Frames(60);
+			Assert.False(main.isTaskPause());
+		}
+
+		[Fact]
 		public void J14_MovieRefillsLifeToMaxCountsDownTheDailyCountAndReturns()
 		{
 			Main main = ToMain(() => { SaveData.Instance.playerData["life"] = 2; SaveData.Instance.Save(); });
@@ -126,7 +141,7 @@ namespace Tests
 		public void J14_AtZeroOrUnderAnotherScreenTheButtonDoesNothingAndTheNextDayGivesThreeAgain()
 		{
 			DateTime now = DateTime.Now;
-			ToMain(() => { PlayerPrefs.SetString("Today", "" + now.Year + now.Month + now.Day); PlayerPrefs.SetInt("MovieCnt", 0); });
+			ToMain(() => { PlayerPrefs.SetString("Today", now.ToString("yyyyMMdd")); PlayerPrefs.SetInt("MovieCnt", 0); });
 			Assert.Equal("life_movie_0", Sprite("LifeMovieButton"));
 			Play.Run("click LifeMovieButton", "frames 1");
 			Assert.Null(Play.Find<ScreenMovie2>());

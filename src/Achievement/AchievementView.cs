@@ -19,8 +19,8 @@ namespace Achievement
         void Awake()
         {
             // Returning here skips base.Awake and the screen log when no SoundManager exists; the
-            // title scene is loaded instead.
-            if(SoundManager.Instance == null) { SceneManager.LoadScene("title"); return ;}
+            // title scene is loaded instead, and the disabled component skips Start and Update.
+            if(SoundManager.Instance == null) { SceneManager.LoadScene("title"); enabled = false; return ;}
             base.Awake();
             GoogleAnalyticsAgent.Instance.LogScreen(GoogleAnalyticsAgent.LogScreenType.Achievement);
         }
