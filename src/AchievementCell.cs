@@ -212,8 +212,8 @@ public class AchievementMain : MonoBehaviourExt {
     public void onNextPage()
     {
 
-        // The page limit is the number of achievements saved, not the number of rows in the table.
-        if ( pageIndex >= mUserData.achievementData.Count ) {
+        // The page limit is the number of rows in the table: the last page has no next one.
+        if ( pageIndex + NUM_INDEXS >= mCsv.Count() ) {
             return;
         }
 

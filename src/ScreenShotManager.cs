@@ -20,7 +20,7 @@ public class ScreenShotManager : MonoBehaviour {
 	{
 		// The buffer matches the screen size, so the capture covers the whole screen at native
 		// resolution.
-		var mainRt = new RenderTexture(Screen.width, Screen.height, 11);
+		var mainRt = new RenderTexture(Screen.width, Screen.height, 24);
 		var preRt  = RenderTexture.active;
 		var preCameraRt = camera.targetTexture;
 
@@ -40,6 +40,7 @@ public class ScreenShotManager : MonoBehaviour {
 		Destroy(mainRt);
 
 		var png = tex.EncodeToPNG();
+		Destroy(tex);
 
 		return png;
 	}

@@ -38,13 +38,17 @@ namespace Tests
 		[Fact]
 		public void J17_NextAndPrevTurnThePage()
 		{
-			StartStamps(3, 25);
+			StartStamps(Enumerable.Range(1, 25).ToArray());
 			Play.Frames(300);
 			Play.Run("click NextPage", "frames 300");
 			string second = Play.Show();
 			Assert.Equal(20, Cells().Length);
 			Assert.Contains("sprite=item25", second);
 			Assert.DoesNotContain("sprite=item03", second);
+			// The table's last page has no next one, however many stamps are saved.
+			Play.Run("click NextPage", "frames 300");
+			Assert.Equal(20, Cells().Length);
+			Assert.Contains("sprite=item25", Play.Show());
 			Play.Run("click PrevPage", "frames 300");
 			Assert.Contains("sprite=item03", Play.Show());
 		}

@@ -28,9 +28,9 @@ namespace Host
 			ItemPageView items = Kit.Obj("ItemPageView", tabs, typeof(RectTransform), typeof(ItemPageView)).GetComponent<ItemPageView>()
 				.Set("itemCellPrefab", ItemCellPrefab().GetComponent<ItemCell>())
 				.Set("itemInfoViewPrefab", ItemInfoViewPrefab().GetComponent<ItemInfoView>());
-			// Each page's tab button sits on that page and brings up the other one.
-			Pages(skills, "Item", "Skill");
-			Pages(items, "Skill", "Item");
+			// Each page's tab button sits on that page and brings it to the front.
+			Pages(skills, "Skill");
+			Pages(items, "Item");
 			tabs.GetComponent<TabView>().Set("skillPageView", skills).Set("itemPageView", items);
 			((AchievementView)root.AddComponent(viewType))
 				.Set("tabView", tabs.GetComponent<TabView>())
@@ -40,9 +40,9 @@ namespace Host
 			return root;
 		}
 
-		static void Pages(Component page, string tab, string prefix)
+		static void Pages(Component page, string prefix)
 		{
-			page.Set("tabButton", Kit.Button(tab + "Tab", page.transform))
+			page.Set("tabButton", Kit.Button(prefix + "Tab", page.transform))
 				.Set("nextButton", PageButton(prefix + "NextButton", page.transform))
 				.Set("prevButton", PageButton(prefix + "PrevButton", page.transform))
 				.Set("grid", Kit.Obj(prefix + "Grid", page.transform, typeof(RectTransform), typeof(GridView)).GetComponent<GridView>());

@@ -44,9 +44,9 @@ namespace Achievement
 
         ItemCell CreateItemCellFromSchema(AchievementSchema schema)
         {
-            // A null schema gets no sprite; SingleOrDefault throws if two sprites share the image
-            // name.
-            var sprite = schema == null ? null : AchievementSprites.Where(sp=>sp.name==schema.ImageName).SingleOrDefault();
+            // A null schema gets no sprite, nor do images missing from resources (null entries);
+            // SingleOrDefault throws if two sprites share the image name.
+            var sprite = schema == null ? null : AchievementSprites.Where(sp=>sp!=null && sp.name==schema.ImageName).SingleOrDefault();
             var cell = Instantiate(itemCellPrefab).Initialize(schema, sprite);
             cell.Clicked += x => this.ShowItemInfoView(x);
             return cell;

@@ -16,8 +16,8 @@ namespace Achievement
 
         private void Awake()
         {
-            skillPageView.TabClicked += () => SwichView(true);
-            itemPageView.TabClicked += () => SwichView(false);
+            skillPageView.TabClicked += () => SwichView(false);
+            itemPageView.TabClicked += () => SwichView(true);
         }
 
         /// <summary>
