@@ -62,13 +62,14 @@ public class CsvLoader {
 		// 引数にintを含んでいる場合、intに変換
 		if(typeof(T) == typeof(int))
 		{
-			// int and float values are parsed from the stored string using the current culture.
-			return (T)Convert.ChangeType(int.Parse((string)value), typeof(T));
+			// int and float values are parsed from the stored string in the invariant culture, as the
+			// file is read.
+			return (T)Convert.ChangeType(int.Parse((string)value, System.Globalization.CultureInfo.InvariantCulture), typeof(T));
 		}
 		// 引数にfloatを含んでいる場合、floatに変換
 		if(typeof(T) == typeof(float))
 		{
-			return (T)Convert.ChangeType(float.Parse((string)value), typeof(T));
+			return (T)Convert.ChangeType(float.Parse((string)value, System.Globalization.CultureInfo.InvariantCulture), typeof(T));
 		}
 
 		// Any other T is a direct cast of the stored string, so only string or object work here.

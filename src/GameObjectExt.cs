@@ -235,13 +235,15 @@ public class GameObjectExt{
             Debug.Log("StartAnimation no clip:"+name);
             return;
         }
-        // The event is added to the component's default clip rather than the named one, and each
-        // call adds another event to that clip.
+        // The event goes on the named clip, at its end, and only once: a later start of the same
+        // clip finds it there.
         animEvent = new AnimationEvent();
-        animEvent.time = anim.clip.length;
+        animEvent.time = clip.length;
         animEvent.functionName = "AnimationEventFunction";
         animEvent.intParameter = 0;
-        anim.clip.AddEvent(animEvent);
+        if(!System.Array.Exists(clip.events, e => e.functionName == animEvent.functionName)){
+            clip.AddEvent(animEvent);
+        }
         if(loop){
             clip.wrapMode = WrapMode.Loop;
         }else{

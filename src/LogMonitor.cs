@@ -23,8 +23,7 @@ public class LogMonitor : MonoBehaviour {
 	private GUIStyle guiStyle = new GUIStyle();
 
 	private void Awake() {
-		// The handler is never removed, so it keeps receiving log messages for as long as the
-		// subscription lives.
+		// The handler is removed in OnDestroy.
 		Application.logMessageReceived += LogCallBackHandler;
 		guiStyle.normal.textColor = Color.white;
 		// Geometry and font size are read once here, so changes made after Awake have no effect.
@@ -33,6 +32,10 @@ public class LogMonitor : MonoBehaviour {
 		inner = new Rect(POS_X+INNER_X,POS_Y+INNER_Y ,GUI_WIDTH-INNER_X*2, GUI_HEIGHT-INNER_Y*2);
 	}
 	
+	private void OnDestroy() {
+		Application.logMessageReceived -= LogCallBackHandler;
+	}
+
 	private void LogCallBackHandler(string condition, string stackTrace, LogType type) {
 		SetLogData(condition);
 	}

@@ -82,7 +82,7 @@ public class SpriteFont {
     public void SetLocalScale(float x,float y){
         foreach(SpriteChar spChar in mSpritesList){
             spChar.gameObjectExt.transformExt.SetLocalScaleX(x);
-            spChar.gameObjectExt.transformExt.SetLocalScaleX(y);
+            spChar.gameObjectExt.transformExt.SetLocalScaleY(y);
         }
     }
     public bool LinearToY(float targetY,float speed){

@@ -60,6 +60,11 @@ public class ToggleButton : Selectable
 	public override void OnPointerDown(PointerEventData eventData)
 	{
 		base.OnPointerDown(eventData);
+		// Only a left press on an interactable button toggles it.
+		if (!IsInteractable() || eventData.button != PointerEventData.InputButton.Left)
+		{
+			return;
+		}
 		// Toggles on press, not on release, so a drag that starts on the button still flips it.
 		Value = !Value;
 	}

@@ -343,11 +343,10 @@ public class TransformExt
 	{
 		Debug.Log(_transform.localScale);
 		Debug.Log(_transform.lossyScale);
-		// Unlike the Vector3 overload, this multiplies the world scale by the arguments: lossy 2
-		// and x 3 gives local 6.
-		_vector3.x = _transform.lossyScale.x * x;
-		_vector3.y = _transform.lossyScale.y * y;
-		_vector3.z = _transform.lossyScale.z * z;
+		// As the Vector3 overload, this converts a wanted world scale into local scale.
+		_vector3.x = _transform.localScale.x / _transform.lossyScale.x * x;
+		_vector3.y = _transform.localScale.y / _transform.lossyScale.y * y;
+		_vector3.z = _transform.localScale.z / _transform.lossyScale.z * z;
 		_transform.localScale = _vector3;
 	}
 

@@ -282,13 +282,14 @@ public class Util
 	public static bool LinearColor(ref Color target,ref Color src, float speed,float minlimit = 0.001f) 
 	{		
 		// Each call moves src a fixed RGBA distance equal to speed, so a gap of 0.5 at speed 0.1
-		// takes about five calls. Under minlimit it snaps and returns true.
+		// takes about five calls. The last step stops on the target; under minlimit it snaps and
+		// returns true.
 		Vector4 normalrized = target - src;
 		if(normalrized.magnitude < minlimit){
 			src = target;
 			return true;
 		}
-		normalrized = normalrized.normalized * speed;
+		normalrized = normalrized.normalized * Math.Min(speed, normalrized.magnitude);
 		src.r += normalrized.x;
 		src.g += normalrized.y;
 		src.b += normalrized.z;

@@ -34,8 +34,8 @@ namespace PseudoRx
         public IObservable<T> Do(Action<T> onNext)
         {
             if (onNext == null) { throw new System.ArgumentNullException("onNext"); }
-            // Replaces any earlier next handler, so only the latest one receives values.
-            this.onNext = onNext;            
+            // Next handlers add up, and every registered one receives values.
+            this.onNext += onNext;            
             return this;
         }
         

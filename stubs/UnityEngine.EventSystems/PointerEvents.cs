@@ -15,5 +15,11 @@ namespace UnityEngine.EventSystems
 
 	public class BaseEventData { }
 
-	public class PointerEventData : BaseEventData { }
+	public class PointerEventData : BaseEventData
+	{
+		public enum InputButton { Left, Right, Middle }
+
+		// The host's presses are left presses.
+		public InputButton button;
+	}
 }

@@ -63,7 +63,9 @@ namespace UnityEngine
 
 		public WrapMode wrapMode;
 		readonly List<Binding> bindings = new List<Binding>();
-		readonly List<AnimationEvent> events = new List<AnimationEvent>();
+		readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
+
+		public AnimationEvent[] events { get { return eventList.ToArray(); } }
 
 		// The last key time of its curves.
 		public float length
@@ -85,7 +87,7 @@ namespace UnityEngine
 			bindings.Add(new Binding { path = relativePath ?? "", property = p[0], axis = "xyz".IndexOf(p[1]), curve = curve });
 		}
 
-		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+		public void AddEvent(AnimationEvent evt) { eventList.Add(evt); }
 
 		bool Loops { get { return (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong) && length > 0f; } }
 
@@ -124,7 +126,7 @@ namespace UnityEngine
 		internal void FireEvents(GameObject root, double from, double to)
 		{
 			double lo = Math.Min(from, to), hi = Math.Max(from, to), l = length;
-			foreach (AnimationEvent e in events.ToArray())
+			foreach (AnimationEvent e in events)
 			{
 				if (!Loops) { if (e.time >= lo && e.time < hi) Send(root, e); continue; }
 				for (double k = Math.Max(0.0, Math.Ceiling((lo - e.time) / l)); e.time + k * l < hi; k++) Send(root, e);
