@@ -19,10 +19,10 @@ public class CsvLoader {
 		if (mCsvDatas == null)
 		{
 			// The path is under a Resources/Csv folder and given without the file extension.
-			TextAsset tespAsset = Resources.Load("Csv/" + filename) as TextAsset;
+			TextAsset textAsset = Resources.Load("Csv/" + filename) as TextAsset;
 
 			//Parseに読み込んだファイルのテキスト情報を渡して、csv分割
-			this.Parse(tespAsset);
+			this.Parse(textAsset);
 		}
 	}
 

@@ -27,9 +27,9 @@ public class Enemy : MonoBehaviourExt
 		{
 			mMasterCsv = new CsvLoader("enemy_master");
 		}
-		if (mAchievemtnCsv == null)
+		if (mAchievementCsv == null)
 		{
-			mAchievemtnCsv = new CsvLoader("achievement");
+			mAchievementCsv = new CsvLoader("achievement");
         }
 		// The false argument keeps the local transform, so the 1.8 scale set next is local to
 		// EnemyParent.
@@ -117,7 +117,7 @@ public class Enemy : MonoBehaviourExt
 			Debug.Log("hit");
 			if (UnityEngine.Random.Range(1, 101) <= SingletonMonoBehaviour<Main>.Instance.AchievementPercent)
 			{
-				rareItem = mAchievemtnCsv.GetData<int>(UnityEngine.Random.Range(0, mAchievemtnCsv.Count()), "achievement_id");
+				rareItem = mAchievementCsv.GetData<int>(UnityEngine.Random.Range(0, mAchievementCsv.Count()), "achievement_id");
 			}
 			else
 			{
@@ -147,7 +147,7 @@ public class Enemy : MonoBehaviourExt
 				Debug.Log("hit");
 				if (UnityEngine.Random.Range(1, 101) <= SingletonMonoBehaviour<Main>.Instance.AchievementPercent)
 				{
-					rareItem = mAchievemtnCsv.GetData<int>(UnityEngine.Random.Range(0, mAchievemtnCsv.Count()), "achievement_id");
+					rareItem = mAchievementCsv.GetData<int>(UnityEngine.Random.Range(0, mAchievementCsv.Count()), "achievement_id");
 				}
 				else
 				{
@@ -332,19 +332,19 @@ public class Enemy : MonoBehaviourExt
 
 			if (UnityEngine.Random.Range(0, 2) == 0)
 			{
-				GameObjectExt HitEffect = Util.CreateInstance("Effect/Hit1");
-				HitEffect.transform.SetParent(gameObject.transform.parent);
-				HitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
-				HitEffect.transformExt.SetPositionZ(0);
-				HitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
+				GameObjectExt hitEffect = Util.CreateInstance("Effect/Hit1");
+				hitEffect.transform.SetParent(gameObject.transform.parent);
+				hitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
+				hitEffect.transformExt.SetPositionZ(0);
+				hitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
 			}
 			else
 			{
-                GameObjectExt HitEffect = Util.CreateInstance("Effect/Hit2");
-				HitEffect.transform.SetParent(gameObject.transform.parent);
-				HitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
-				HitEffect.transformExt.SetPositionZ(0);
-				HitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
+                GameObjectExt hitEffect = Util.CreateInstance("Effect/Hit2");
+				hitEffect.transform.SetParent(gameObject.transform.parent);
+				hitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
+				hitEffect.transformExt.SetPositionZ(0);
+				hitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
 			}
 			SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Collision2);
 		}
@@ -367,18 +367,18 @@ public class Enemy : MonoBehaviourExt
 		//[箇条12]画面内の物体と衝突した場合にエフェクトを再生処理
 		if (UnityEngine.Random.Range(0,2) == 0)
 		{
-			GameObjectExt HitEffect = Util.CreateInstance("Effect/Hit1");
-			HitEffect.transform.SetParent(gameObject.transform.parent);
-			HitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
-			HitEffect.transformExt.SetPositionZ(0);
-			HitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
+			GameObjectExt hitEffect = Util.CreateInstance("Effect/Hit1");
+			hitEffect.transform.SetParent(gameObject.transform.parent);
+			hitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
+			hitEffect.transformExt.SetPositionZ(0);
+			hitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
 		} else
 		{
-			GameObjectExt HitEffect = Util.CreateInstance("Effect/Hit2");
-			HitEffect.transform.SetParent(gameObject.transform.parent);
-			HitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
-			HitEffect.transformExt.SetPositionZ(0);
-			HitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
+			GameObjectExt hitEffect = Util.CreateInstance("Effect/Hit2");
+			hitEffect.transform.SetParent(gameObject.transform.parent);
+			hitEffect.transformExt.SetPosition(gameObjectExt.transform.position);
+			hitEffect.transformExt.SetPositionZ(0);
+			hitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
 		}
 
 		// Only a walking enemy is knocked over by a collision, so each enemy is chained into a
@@ -455,7 +455,7 @@ public class Enemy : MonoBehaviourExt
 
 	private static Main mMain;
 	private static CsvLoader mMasterCsv;
-	private static CsvLoader mAchievemtnCsv;
+	private static CsvLoader mAchievementCsv;
 	public EnemyType enemyType;
 
 	private Transform parent;

@@ -85,7 +85,7 @@ public class Main : SingletonMonoBehaviour<Main>
     private ScreenMovie mScreenMovie;
     [SerializeField] GameObject mScreenMoviePrefab;
 
-    private ScreenResult ScreeResult;
+    private ScreenResult mScreenResult;
     private GameObjectExt mScreenItem;
     private bool isWaitingLeaderboard;
     private int leaderboardWaitCount;
@@ -145,14 +145,14 @@ public class Main : SingletonMonoBehaviour<Main>
     /// the first-run setup and the daily refill check, and also leaves mRanking unset on the new
     /// instance.
     /// </summary>
-    private static bool isFastFrame = true;
+    private static bool isFirstFrame = true;
     void Update()
     {
         // Runs the base update, which presumably drives the task queue, before dead enemies are
         // pruned.
         base.Update();
 
-        if (isFastFrame) 
+        if (isFirstFrame) 
         {
             
             // First launch only: open help, mark the game as started and grant the starting items
@@ -189,7 +189,7 @@ public class Main : SingletonMonoBehaviour<Main>
             lifeAddMovie.sprite = lifeAddMovieImage[movieCnt];
 
 
-            isFastFrame = false;
+            isFirstFrame = false;
             mRanking = RankingUtility.Instance;
         }
 
@@ -242,8 +242,8 @@ public class Main : SingletonMonoBehaviour<Main>
         {
             // The upper bound is exclusive, so only Enemy01 to Enemy04 can come from this call.
             // The rare Enemy10 is never picked here.
-            var pptParam = Enemies[UnityEngine.Random.Range(0, Enemies.Length-1)];
-            var newEnemy = createEnemy(spawnpoints[UnityEngine.Random.Range(0, spawnpoints.Length)], pptParam);
+            var prefabName = Enemies[UnityEngine.Random.Range(0, Enemies.Length-1)];
+            var newEnemy = createEnemy(spawnpoints[UnityEngine.Random.Range(0, spawnpoints.Length)], prefabName);
 
             mEnemyList.Add(newEnemy);
         }
@@ -754,15 +754,15 @@ public class Main : SingletonMonoBehaviour<Main>
         if (param.mProceedCount == 0)
         {
             SoundManager.Instance.SEStart( SoundManager.SEID.Result2);
-            ScreeResult = Util.CreateInstance("Screen/ScreenResult").master.GetComponent<ScreenResult>();
-            ScreeResult.SetScore(currentScore);
-            ScreeResult.SetDestoryEnemys(mEnemyList);
-            ScreeResult.ShowSkillResult(chargePower);
+            mScreenResult = Util.CreateInstance("Screen/ScreenResult").master.GetComponent<ScreenResult>();
+            mScreenResult.SetScore(currentScore);
+            mScreenResult.SetDestoryEnemys(mEnemyList);
+            mScreenResult.ShowSkillResult(chargePower);
         }
 
         // With no charge the result screen is not awaited, and the flow goes directly to the ad
         // step.
-        if (chargePower == 0 || ScreeResult.isOver())
+        if (chargePower == 0 || mScreenResult.isOver())
         {
             TaskExcutor.AddTask(taskWaitForeAD);
             
@@ -781,7 +781,7 @@ public class Main : SingletonMonoBehaviour<Main>
         {
             // The result screen and any achievement screen are destroyed only after the
             // interstitial ends, so they stay behind the ad.
-            ScreeResult.Destory();
+            mScreenResult.Destory();
             if (mScreenAchievement != null) {
                 mScreenAchievement.Destory();
                 mScreenAchievement = null;

@@ -26,9 +26,9 @@ public class ResultScrollController : MonoBehaviour {
         // 配列分、表示データ追加
         for (int i = 0; i < destroiedEnemy.Count; i++)
         {
-            Enemy num = (Enemy)destroiedEnemy[i];
+            Enemy enemy = (Enemy)destroiedEnemy[i];
             // 敵の名前
-            var enemyName = num.GetName();            
+            var enemyName = enemy.GetName();            
             int value = mNodeEnemyList.GetValue(enemyName, 0);
             // すでに登録されてたら敵撃破数を加算
             mNodeEnemyList.Add (enemyName, value + 1);

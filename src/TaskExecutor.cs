@@ -138,7 +138,7 @@ public class TaskExecutor
 		mTaskQueue.Add(newTask);
 	}
 
-	public void InsertTaskToFixedUpdat(taskfunc callback, int index = -1, bool immediateExcute = false)
+	public void InsertTaskToFixedUpdate(taskfunc callback, int index = -1, bool immediateExcute = false)
 	{
 		Task newTask = new Task(callback, mParamDic, true, immediateExcute);
 

@@ -94,7 +94,7 @@ public class TaskThread
 	/// <summary>
 	/// add task
 	/// </summary>
-	public void AddTaskToFixedUpdateを実行(taskfunc callback)
+	public void AddTaskToFixedUpdate(taskfunc callback)
 	{
 		Task task = new Task(callback, mListParam, true, true);
 		mTaskQueue.Add(task);

@@ -624,12 +624,12 @@ public class TransformExt
 		return false;
 	}
 
-	public bool LinearToZ(float targetx, float speed)
+	public bool LinearToZ(float targetZ, float speed)
 	{
-		float diff = targetx - _transform.position.z;
+		float diff = targetZ - _transform.position.z;
 		if(Mathf.Abs(diff) <= speed)
 		{
-			SetPositionZ(targetx);
+			SetPositionZ(targetZ);
 			return true;
 		}
 

@@ -34,7 +34,7 @@ namespace Tests
 			PlayerPrefs.Reload();
 			const BindingFlags statics = BindingFlags.Static | BindingFlags.NonPublic;
 			typeof(SaveData).GetField("_Instance", statics).SetValue(null, null);
-			typeof(Main).GetField("isFastFrame", statics).SetValue(null, true);
+			typeof(Main).GetField("isFirstFrame", statics).SetValue(null, true);
 			Enemy.isReraCharActive = false;
 			MonoBehaviourExt.loadscenename = null;
 			typeof(RankingUtility).GetField("_Instance", statics).SetValue(null, new RankingUtility());
