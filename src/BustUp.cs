@@ -313,7 +313,7 @@ public class BustUp : SingletonMonoBehaviour <BustUp>
 	// nullはなし
 	public int? GetLockonRate()
 	{
-		return (lockonRate);
+		return lockonRate;
 	}
 	
 	 public bool isOver(){

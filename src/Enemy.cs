@@ -281,7 +281,7 @@ public class Enemy : MonoBehaviourExt
 		}
 
 		TaskClear();
-		dead = true;;
+		dead = true;
 	}
 
 	public bool isDead()
@@ -324,7 +324,7 @@ public class Enemy : MonoBehaviourExt
 		}
 		else if (other.gameObject.tag == "PlayGround")
         {
-            //[箇条12]画面内の物体と衝突した場合にエフェクトを再生処理
+            //画面内の物体と衝突した場合にエフェクトを再生処理
 			if(!(this.isRolling()))
             {
 				return;
@@ -364,7 +364,7 @@ public class Enemy : MonoBehaviourExt
         {
 			return;
         }
-		//[箇条12]画面内の物体と衝突した場合にエフェクトを再生処理
+		//画面内の物体と衝突した場合にエフェクトを再生処理
 		if (UnityEngine.Random.Range(0,2) == 0)
 		{
 			GameObjectExt hitEffect = Util.CreateInstance("Effect/Hit1");

@@ -627,12 +627,12 @@ public class Main : SingletonMonoBehaviour<Main>
             mCutIn.Reset();
         }
         else {
-            Vector3 v3 = UnityEngine.Random.insideUnitCircle * 2;
+            Vector3 v3 = UnityEngine.Random.insideUnitCircle * shakeAmount;
             cameraObject.transformExt.SetPositionX (v3.x);
             cameraObject.transformExt.SetPositionY (v3.y);
         }
         
-        camera.orthographicSize = Mathf.MoveTowards(camera.orthographicSize, zoom, 4 * Time.deltaTime);        
+        camera.orthographicSize = Mathf.MoveTowards(camera.orthographicSize, zoom, smoothSpeed * Time.deltaTime);        
         // Scales the canvas with the zoom, starting from 1242x2208 at size 11. At size 18 it
         // becomes about 2030x3050.
         canvas.sizeDelta = new Vector2(1242 + 112.5715f * (camera.orthographicSize - 11), 2208 + 120.28572f * (camera.orthographicSize - 11));
@@ -676,9 +676,9 @@ public class Main : SingletonMonoBehaviour<Main>
 
         Camera camera = Camera.main;
 
-        // When the zoom ends, the rare item is read again from the surviving enemies. 999999 leads
-        // to the movie screen, any other positive value to the achievement screen, and 0 straight
-        // to the result.
+        // When the zoom ends, the rare item is read again from the surviving enemies.
+        // Enemy.movieItem leads to the movie screen, any other positive value to the achievement
+        // screen, and 0 straight to the result.
         if (camera.orthographicSize <= defaultOrthographicSize)
         {
             camera.orthographicSize = defaultOrthographicSize;
@@ -693,7 +693,7 @@ public class Main : SingletonMonoBehaviour<Main>
                 return true;  
             });
             if ( mRareItem > 0 ) {
-                if (mRareItem == 999999) {
+                if (mRareItem == Enemy.movieItem) {
                     TaskExcutor.AddTask(taskWaitViewMovie);
                 } else {
                     TaskExcutor.AddTask(taskWaitViewAchievement);
@@ -703,7 +703,7 @@ public class Main : SingletonMonoBehaviour<Main>
             }            
             return false;
         }
-        camera.orthographicSize = Mathf.MoveTowards(camera.orthographicSize, defaultOrthographicSize, 4 * Time.deltaTime);
+        camera.orthographicSize = Mathf.MoveTowards(camera.orthographicSize, defaultOrthographicSize, smoothSpeed * Time.deltaTime);
 
         cameraObject.transformExt.SetPositionY ((camera.orthographicSize - 11) / 2);
         

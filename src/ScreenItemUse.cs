@@ -58,7 +58,6 @@ public class ScreenItemUse : MonoBehaviourExt {
     }
     // ゲームアイテムとショップアイテムのタブに表示するものを更新する
     void RefreshViews() {
-        var x = GenerateGameItemDisplaySummaries();
         gameItemView.DisplayItems(GenerateGameItemDisplaySummaries());
         shopItemView.DisplayItems(GenerateStoreProductDisplaySummaries());
     }
@@ -68,7 +67,7 @@ public class ScreenItemUse : MonoBehaviourExt {
     /// </summary>
     void OnGameItemRowClicked(Item.ItemListViewRow row) {
     #pragma warning disable 0219
-        var summary = row.Summary as Item.IItemDisplaySummary;
+        var summary = row.Summary;
         var dialog = Instantiate(itemInfoDialogPrefab).Initialize(summary, false);
         dialog.Next += () => {
             SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);

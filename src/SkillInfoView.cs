@@ -151,7 +151,7 @@ public class SkillInfoView : MonoBehaviourExt
 		CsvLoader csv = new CsvLoader("skill");
 		// The CSV row is data.Index - 1, so Index is 1-based: Index 1 reads row 0.
 		string comment_image_name = csv.GetData<string>((data.Index - 1), "comment_image_name");
-		icon.sprite = Resources.Load<Sprite>("Image/04_ResultScene/comment_brivivio/" + "" + comment_image_name);
+		icon.sprite = Resources.Load<Sprite>("Image/04_ResultScene/comment_brivivio/" + comment_image_name);
 		nameText.text = data.SkillName;
 		descriptionText.text = data.Text;
 		// The percentage widget is given the move's Index directly.

@@ -38,7 +38,7 @@ public class TaskExecutor
 		// the matching flag.
 		if (mCurrentTask.bFixedUpdate == fixedupdate)
 		{
-			if (!(mPause==true))
+			if (!mPause)
 			{
 				bool ret = mCurrentTask.Run();
 

@@ -25,7 +25,7 @@ public class UnityFont : MonoBehaviourExt
 		base.Awake();
 
 		// Throws at the next line if the object has no Text component.
-		mText = this.gameObject.GetComponent<Text>() as Text;
+		mText = this.gameObject.GetComponent<Text>();
 		// The source color is the start point that LinearColor moves toward the target.
 		mSrcColor = mText.color;
 	}

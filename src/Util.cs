@@ -44,14 +44,7 @@ public class Util
 
 	public static string[] Convert(System.Collections.ArrayList items) {
 		// A null list gives null, and null elements stay null rather than turning into strings.
-		return items == null ? null : System.Linq.Enumerable.ToArray(
-			System.Linq.Enumerable.Select(
-				System.Linq.Enumerable.Cast<object>(items),
-				delegate(object x) {
-				return x == null ? null : x.ToString();
-			}
-			)
-			);
+		return items == null ? null : items.Cast<object>().Select(x => x == null ? null : x.ToString()).ToArray();
 	}
 
 	public static int StringToInt(string str)
@@ -90,7 +83,7 @@ public class Util
 			pos = baseObject.transform.position;
 		}
 		// Rotation is always identity; the prefab's own rotation is not applied.
-		var gobj = MonoBehaviour.Instantiate(prefab, pos, Quaternion.identity) as GameObject;
+		var gobj = MonoBehaviour.Instantiate(prefab, pos, Quaternion.identity);
 
 		GameObjectExt resource = new GameObjectExt (gobj);
 

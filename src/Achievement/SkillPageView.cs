@@ -46,7 +46,7 @@ namespace Achievement
         	var spriteList = new List<Sprite>();
         	
             //CSVから必要な情報を読み込む
-            CsvLoader csvLoader = new CsvLoader("" + "skill");
+            CsvLoader csvLoader = new CsvLoader("skill");
             
             // One sprite per CSV row, in row order, so a sprite's index matches its row. A missing
             // image adds a null entry instead of shifting later sprites.

@@ -20,7 +20,7 @@ namespace Item
 		/// </summary>
 		public ItemListViewRow AddRow(ItemListViewRow rowPrefab, IItemDisplaySummary summary)
 		{
-			var row = ((ItemListViewRow)Instantiate(rowPrefab)).Initialize(summary);
+			var row = Instantiate(rowPrefab).Initialize(summary);
 			// worldPositionStays is false so the row takes the content's layout instead of keeping
 			// the prefab's world position.
 			row.transform.SetParent(this.content, false);
