@@ -12,7 +12,7 @@ public class BannerManagerScript : SingletonMonoBehaviour<BannerManagerScript>
 	{
 		base.Awake ();
 		// A duplicate instance destroys itself, so only the first one survives scene loads.
-		if (this != SingletonMonoBehaviour<BannerManagerScript>.Instance)
+		if (this != BannerManagerScript.Instance)
 		{
 			Destroy(this.gameObject);
 			return;

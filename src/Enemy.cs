@@ -115,7 +115,7 @@ public class Enemy : MonoBehaviourExt
 			effectReraAppeal.SetActive(false);
 			effectReraAppeal.SetActive(false);
 			Debug.Log("hit");
-			if (UnityEngine.Random.Range(1, 101) <= SingletonMonoBehaviour<Main>.Instance.AchievementPercent)
+			if (UnityEngine.Random.Range(1, 101) <= Main.Instance.AchievementPercent)
 			{
 				rareItem = mAchievementCsv.GetData<int>(UnityEngine.Random.Range(0, mAchievementCsv.Count()), "achievement_id");
 			}
@@ -124,7 +124,7 @@ public class Enemy : MonoBehaviourExt
 				rareItem = movieItem;
 			}
         }
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Collision2);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Collision2);
 		// Clears the walk task. The caller then starts rolling through addForceFromOtherObject.
 		TaskClear();
 	}
@@ -145,7 +145,7 @@ public class Enemy : MonoBehaviourExt
 			{
 				effectReraAppeal.SetActive(false);
 				Debug.Log("hit");
-				if (UnityEngine.Random.Range(1, 101) <= SingletonMonoBehaviour<Main>.Instance.AchievementPercent)
+				if (UnityEngine.Random.Range(1, 101) <= Main.Instance.AchievementPercent)
 				{
 					rareItem = mAchievementCsv.GetData<int>(UnityEngine.Random.Range(0, mAchievementCsv.Count()), "achievement_id");
 				}
@@ -162,7 +162,7 @@ public class Enemy : MonoBehaviourExt
 		{
 			gameObjectCrash.SetActive(false);
 			gameObjectRoll.SetActive(true);
-			SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Collision3);
+			SoundManager.Instance.SEStart(SoundManager.SEID.Collision3);
 			// mPower is the charge / 100. Charge 100 gives horizontal 20 to 26 plus 1 (away from
 			// centre) and vertical 4 to 8.
 			float minForce = mPower * 20;
@@ -346,7 +346,7 @@ public class Enemy : MonoBehaviourExt
 				hitEffect.transformExt.SetPositionZ(0);
 				hitEffect.transformExt.SetLocalScale(new Vector3(2, 2, 1));
 			}
-			SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Collision2);
+			SoundManager.Instance.SEStart(SoundManager.SEID.Collision2);
 		}
 	}
 
@@ -403,7 +403,7 @@ public class Enemy : MonoBehaviourExt
 		float maxForce = minForce + 2;
 		float maxForceV = UnityEngine.Random.Range(1f, 3f);
 
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Collision1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Collision1);
 		// Here the horizontal push is the random 1 to 3, flipped towards the centre side, and the
 		// vertical push comes from the speed.
 		if ( gameObjectRoll.master.transform.position.x < 0)

@@ -14,7 +14,7 @@ public class RewardVideoManagerScript : SingletonMonoBehaviour<RewardVideoManage
 
 	void Awake ()
 	{
-		if (this != SingletonMonoBehaviour<RewardVideoManagerScript>.Instance)
+		if (this != RewardVideoManagerScript.Instance)
 		{
 			Destroy(this.gameObject);
 			return;

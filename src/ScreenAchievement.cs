@@ -114,7 +114,7 @@ public class ScreenAchievement : MonoBehaviourExt
 				//おめでとう！新規のイベントがあります！
 				if (mUserData.achievementData.Count == mCsv.Count()) {
 					//AllGetしたときの解析
-					SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogItemCompleted ();
+					GoogleAnalyticsAgent.Instance.LogItemCompleted ();
 				}
 			}
 	
@@ -176,7 +176,7 @@ public class ScreenAchievement : MonoBehaviourExt
 	//-- TwitterOpen 呼び出し
 	private void TwitterOpen ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push1);
 		SNSManager.Init ();
 		// Twitter access is requested if missing; the post goes out only if access exists after
 		// that.
@@ -199,7 +199,7 @@ public class ScreenAchievement : MonoBehaviourExt
 		if (_args == "success") {
 		
 			//ログ出力
-			SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.Twitter);
+			GoogleAnalyticsAgent.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.Twitter);
 
 		} else {
 		}
@@ -209,20 +209,20 @@ public class ScreenAchievement : MonoBehaviourExt
 	//-- link_button_press 呼び出し
 	void LineOpen ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push1);
 		SNSManager.Init ();
 		string title = mCsv.FindGetDataFromKey<string> ("achievement_id", mAchievement_id + string.Empty, "achievement_name");
 		string text = string.Format ("なんなんですか！ほしのタローのアプリにハマってますｗ\nほしのタローグッズ「{0}」をゲット！\n http://share.example/app ＃なんなんですか　＃ほしのタロー", title);
 		// The share is logged right after the hand-off, without waiting for a result.
 		SNSManager.PostLine (text);
 		//ログ出力
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.Line);
+		GoogleAnalyticsAgent.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.Line);
 	}
 	
 	//-- link_button_press 呼び出し
 	void TumblrOpen ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push1);
 		
 		SNSManager.Init ();
 
@@ -240,13 +240,13 @@ public class ScreenAchievement : MonoBehaviourExt
 		SNSManager.PostTumblr(title1, text1, path);
 
 		//ログ出力
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.Tumblr);
+		GoogleAnalyticsAgent.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.Tumblr);
 	}
 
 	//-- link_button_press 呼び出し
 	void MoreOpen ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push1);
 		string title = mCsv.FindGetDataFromKey<string> ("achievement_id", mAchievement_id + string.Empty, "achievement_name");
 
 		string path = Application.temporaryCachePath + "/../SavedScreen" + Guid.NewGuid().ToString() + ".png";
@@ -257,7 +257,7 @@ public class ScreenAchievement : MonoBehaviourExt
 		DataShareManager.Instance.SharePictureFile(text,path);
 
 		//ログ出力
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.More);
+		GoogleAnalyticsAgent.Instance.LogSNS (GoogleAnalyticsAgent.LogSNSType.More);
 	}
 
 	/**
@@ -267,7 +267,7 @@ public class ScreenAchievement : MonoBehaviourExt
 	 */
 	private void Close ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push2);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push2);
 		// Only plays a sound and clears tasks; it does not hide this screen.
 		TaskClear ();
 	}

@@ -17,13 +17,13 @@ public class ScreenHelpController : MonoBehaviourExt
 		main = GameObject.Find ("Manager").gameObject.GetComponent<Main> ();	
 		backButton.onClick.AddListener (OnClick);
 		//ログ出力
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogScreen (GoogleAnalyticsAgent.LogScreenType.Help);
+		GoogleAnalyticsAgent.Instance.LogScreen (GoogleAnalyticsAgent.LogScreenType.Help);
 	}
 	
 
 	public void onClickReturnGame ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push2);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push2);
 		TaskClear ();
 		// Returning to the game waits for an interstitial ad first.
 		TaskExcutor.AddTask(taskWaitForeAD, false);
@@ -54,13 +54,13 @@ public class ScreenHelpController : MonoBehaviourExt
 	
 	public void onStoryView ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push1);
 		StoryVewChange (true);
 	}
 	
 	public void onStoryHide ()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart (SoundManager.SEID.Push2);
+		SoundManager.Instance.SEStart (SoundManager.SEID.Push2);
 		StoryVewChange (false);
 	}
 	

@@ -42,17 +42,17 @@ public class ScreenItemUse : MonoBehaviourExt {
         polisyButton.onClick.AddListener(PolisyOpen);
         backButton.onClick.AddListener(OnBackButtonClicked);
 
-        SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogScreen(GoogleAnalyticsAgent.LogScreenType.Item);
+        GoogleAnalyticsAgent.Instance.LogScreen(GoogleAnalyticsAgent.LogScreenType.Item);
     }
 
     void Start() {
-        SingletonMonoBehaviour<SoundManager>.Instance.BGMChange(SoundManager.BGMID.Item);
+        SoundManager.Instance.BGMChange(SoundManager.BGMID.Item);
 
         // The ProductStore singleton outlives this screen, so the store products are registered
         // only on the first visit.
-        if (!SingletonMonoBehaviour<ProductStore>.Instance.IsInitialized) {
+        if (!ProductStore.Instance.IsInitialized) {
             var productInfos = itemDataManager.StoreProducts.Select(x => x.ProductInfo).ToArray();
-            SingletonMonoBehaviour<ProductStore>.Instance.Initialize(productInfos, googlePlayPublicKey);
+            ProductStore.Instance.Initialize(productInfos, googlePlayPublicKey);
         }
         RefreshViews();
     }
@@ -70,7 +70,7 @@ public class ScreenItemUse : MonoBehaviourExt {
         var summary = row.Summary;
         var dialog = Instantiate(itemInfoDialogPrefab).Initialize(summary, false);
         dialog.Next += () => {
-            SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+            SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
             var gameItem = summary.Data as Item.GameItem;
             var result = gameItem.Consumer.Excecute();
             RefreshViews();
@@ -87,14 +87,14 @@ public class ScreenItemUse : MonoBehaviourExt {
 		#pragma warning disable 0219
         var dialog = Instantiate(itemInfoDialogPrefab).Initialize(row.Summary, true);
         dialog.Next += () => {
-            SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+            SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 
             // 購入
             var storeProduct = row.Summary.Data as Item.StoreProduct;
             
             // The pack is granted through Purchaser and the views are refreshed before the result
             // is marked Complete. After that, Unity IAP treats the transaction as finished.
-            SingletonMonoBehaviour<ProductStore>.Instance
+            ProductStore.Instance
                 .Purchase(storeProduct.ProductInfo.Id)
                 .Do(context => {
                     var message = storeProduct.Purchaser.Purchase().Message;
@@ -104,7 +104,7 @@ public class ScreenItemUse : MonoBehaviourExt {
                     // not handed back to the game again.
                     context.Result = PurchaseProcessingResult.Complete;
                     dialog.Close();
-                    SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogProduct(storeProduct);
+                    GoogleAnalyticsAgent.Instance.LogProduct(storeProduct);
                 })
                 .Catch<PurchaseContext, PurchaseException>(ex => {
                     Debug.Log(ex.Message);
@@ -157,7 +157,7 @@ public class ScreenItemUse : MonoBehaviourExt {
     /// 戻るボタンが押下された時
     /// </summary>
     void OnBackButtonClicked() {
-        SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push2);
+        SoundManager.Instance.SEStart(SoundManager.SEID.Push2);
         // Pending tasks are cleared before the ad task is queued, so only the ad wait runs.
         TaskClear();
         // No ad is shown in the editor, so the screen returns at once.
@@ -179,7 +179,7 @@ public class ScreenItemUse : MonoBehaviourExt {
     }
     // ポリシーページ
     void PolisyOpen() {
-        SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+        SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
         URLManager.Open("http://www.app-maker.example/policy/hajime/legal.html");
     }
     // 広告終わるまでとめる

@@ -35,7 +35,7 @@ public class ScreenMovie : MonoBehaviour {
 
 			// Music is halted before the video so it does not play over the ad; callbackVideo
 			// restarts it.
-			SingletonMonoBehaviour<SoundManager>.Instance.Stop();
+			SoundManager.Instance.Stop();
 			mRewardVideo.PlayRewardVideo(callbackVideo);
 			// Returns false on both branches, so a caller cannot tell a started video from one
 			// that was not ready.
@@ -59,8 +59,8 @@ public class ScreenMovie : MonoBehaviour {
 			"ライフが3回復したぞ！");
 		// Closing the dialog only sets isOver; the owner polls IsOver and then calls Destory.
 		dialog.Closed += Close;
-		SingletonMonoBehaviour<Main>.Instance.addPlayerLife(3);
-		SingletonMonoBehaviour<SoundManager>.Instance.Play();
+		Main.Instance.addPlayerLife(3);
+		SoundManager.Instance.Play();
 	}
 
 	/// <summary>

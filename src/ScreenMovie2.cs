@@ -37,7 +37,7 @@ public class ScreenMovie2 : MonoBehaviour
 		if (mRewardVideo.IsValidRewardVideo())
 		{
 			
-			SingletonMonoBehaviour<SoundManager>.Instance.Stop();
+			SoundManager.Instance.Stop();
 			mRewardVideo.PlayRewardVideo(callbackVideo);
 			return false;
 		}
@@ -57,16 +57,16 @@ public class ScreenMovie2 : MonoBehaviour
 	{
 		// voice05 is played before the music restarts, and SEStart does nothing while sound is
 		// off.
-		SingletonMonoBehaviour <SoundManager>.Instance.SEStart(SoundManager.SEID.voice05);
+		SoundManager.Instance.SEStart(SoundManager.SEID.voice05);
 		Item.ItemResultDialog dialog = Instantiate(itemResultDialogPrefab).Initialize(
 			"ライフが全回復したぞ！！\n" +
 			"もっと実験してPV数稼ぐぜ！！");
 		dialog.Closed += Close;
 		// 100 is passed in order to refill lives completely, as the dialog text says.
-		SingletonMonoBehaviour<Main>.Instance.addPlayerLife(100);
+		Main.Instance.addPlayerLife(100);
 		// Main is told the video finished before the screen returns the player to the game.
-		SingletonMonoBehaviour<Main>.Instance.LifeMovieEnd();
-		SingletonMonoBehaviour<SoundManager>.Instance.Play();
+		Main.Instance.LifeMovieEnd();
+		SoundManager.Instance.Play();
 	}
 	
 	/// <summary>
@@ -77,7 +77,7 @@ public class ScreenMovie2 : MonoBehaviour
 		SoundManager.Instance.SEStart(SoundManager.SEID.Push2);
 		// Main is notified before this object is destroyed, so the notification runs while the
 		// screen still exists.
-		SingletonMonoBehaviour<Main>.Instance.onClickReturnGameFromLifeMovie();
+		Main.Instance.onClickReturnGameFromLifeMovie();
 		Destory();
 	}
 	

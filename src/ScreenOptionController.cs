@@ -48,8 +48,8 @@ public class ScreenOptionController : MonoBehaviourExt {
 		// stops the music.
 		EnableSound = soundToggle.Value;
 
-		SingletonMonoBehaviour<SoundManager>.Instance.Play(soundToggle.Value);
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.Play(soundToggle.Value);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 	}
 
 	/// <summary>

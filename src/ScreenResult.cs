@@ -46,7 +46,7 @@ public class ScreenResult : MonoBehaviourExt {
         if (hScore < mCurrentScore)
         {
             SoundManager.Instance.SEStart(SoundManager.SEID.HighScore);
-            SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.voice05);
+            SoundManager.Instance.SEStart(SoundManager.SEID.voice05);
             mUserData.playerData.Add("highscore", mCurrentScore);            
         }
 		mUserData.Save();

@@ -102,7 +102,7 @@ public class SkillInfoView : MonoBehaviourExt
 
 	private void Close()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push2);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push2);
 		// Destroy only takes effect at the end of the frame, so the Closed listeners still run
 		// while this object is live.
 		Destroy(gameObject);
@@ -111,13 +111,13 @@ public class SkillInfoView : MonoBehaviourExt
 
 	private void CatalogOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.voice01);
+		SoundManager.Instance.SEStart(SoundManager.SEID.voice01);
 		URLManager.Open("http://catalog.example/");
 	}
 
 	private void AchievementOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 		// The poll task is queued before the screen is created. It only checks mScreenItem when
 		// the task runner calls it, so the field is set by then.
 		TaskExcutor.AddTask(taskWaitForAchievementView, false);
@@ -134,7 +134,7 @@ public class SkillInfoView : MonoBehaviourExt
 	}
 	private void URLOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 		URLManager.Open(data.Url);
 		YouTubeOpened();
 	}
@@ -167,7 +167,7 @@ public class SkillInfoView : MonoBehaviourExt
 
 	private void TwitterOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 		SNSManager.Init();
 		//まずログイン判定。なければLogin処理
 		if (!SNSManager.IsAccessTwitter())
@@ -201,7 +201,7 @@ public class SkillInfoView : MonoBehaviourExt
 	{
 		if (_args == "success")
 		{
-			SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.Twitter);
+			GoogleAnalyticsAgent.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.Twitter);
 		}
 		else
 		{
@@ -211,7 +211,7 @@ public class SkillInfoView : MonoBehaviourExt
 
 	private void LineOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 		SNSManager.Init();
 
 		if (score != -1)
@@ -226,13 +226,13 @@ public class SkillInfoView : MonoBehaviourExt
 		}
 		// Line and Tumblr log to analytics as soon as the post is handed off, without waiting for
 		// a result, unlike Twitter.
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.Line);
+		GoogleAnalyticsAgent.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.Line);
 	}
 
 
 	private void TumblrOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 		SNSManager.Init();
 		Caching.CleanCache();
 		// Each share writes the screenshot to a new GUID-named PNG in the parent folder of the
@@ -254,12 +254,12 @@ public class SkillInfoView : MonoBehaviourExt
 			string postText = string.Format("ゆうきせんせーの実験「{0}」を見たよー！\n http://app.example/ \n＃なんなんですか　＃ゆうきせんせー", data.SkillName);
 			SNSManager.PostTumblr(title, postText, fname);
 		}
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.Tumblr);
+		GoogleAnalyticsAgent.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.Tumblr);
 	}
 
 	private void MoreOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 		Caching.CleanCache();
 		string fname = Application.temporaryCachePath + "/../SavedScreen" + Guid.NewGuid() + ".png";//一時ファイル名を決める
 		File.WriteAllBytes(fname, ScreenShotManager.Instance.ScreenShot());//保存
@@ -274,7 +274,7 @@ public class SkillInfoView : MonoBehaviourExt
 			string postText = string.Format("ゆうきせんせーの実験コレクション×１００！！\nゆうきせんせーの実験「{0}」を見たよー！\n http://app.example/ \n＃なんなんですか　＃ゆうきせんせー", data.SkillName);
 			DataShareManager.Instance.SharePictureFile(postText, fname);
 		}
-		SingletonMonoBehaviour<GoogleAnalyticsAgent>.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.More);
+		GoogleAnalyticsAgent.Instance.LogSNS(GoogleAnalyticsAgent.LogSNSType.More);
 	}
 
 	/// <summary>

@@ -18,7 +18,7 @@ public class WaringEffect : MonoBehaviourExt
         {
             return;
         }
-		SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Warning1);
+		SoundManager.Instance.SEStart(SoundManager.SEID.Warning1);
 		effect_GoGoGo.SetActive2(false);
 		isOn = true;
 
@@ -88,7 +88,7 @@ public class WaringEffect : MonoBehaviourExt
 
 	private bool GemerateRareEnemy(TaskParam param)
 	{
-		SingletonMonoBehaviour<Main>.Instance.GenerateRaraEnemy();
+		Main.Instance.GenerateRaraEnemy();
 		return false;
 	}
 

@@ -72,7 +72,7 @@ namespace Item
 	    /// </summary>
 	    public void Close()
 	    {
-			SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push2);
+			SoundManager.Instance.SEStart(SoundManager.SEID.Push2);
 	        // Destroy is deferred to the end of the frame, so Closed handlers still see this
 	        // object.
 	        Destroy(this.gameObject);

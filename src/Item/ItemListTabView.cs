@@ -43,7 +43,7 @@ namespace Item
 
         void OnTabButtonClicked()
         {
-			SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+			SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
             this.TabClicked();
         }
 
@@ -52,7 +52,7 @@ namespace Item
 		/// </summary>
 		void OnItemRowClicked(ItemListViewRow row)
 		{
-			SingletonMonoBehaviour<SoundManager>.Instance.SEStart(SoundManager.SEID.Push1);
+			SoundManager.Instance.SEStart(SoundManager.SEID.Push1);
 			this.RowClicked(row);
 		}
     }

@@ -20,7 +20,7 @@ namespace Item
 		public ItemConsumeResult Excecute ()
 		{
 			// The returned flag sets which message is shown and whether the item is used up.
-			var isFull = SingletonMonoBehaviour<Main>.Instance.addPlayerLife(value);
+			var isFull = Main.Instance.addPlayerLife(value);
 			var message = isFull
 				? string.Format("体力が全回復したよ!")
 				: string.Format("体力は最大です");

@@ -25,7 +25,7 @@ namespace Item
 			max += value;
 
 			//ユーザーデータを保存してScoreシーンに引き継ぎ。
-			var manager = SingletonMonoBehaviour<Main>.Instance;
+			var manager = Main.Instance;
 			// Written into the Main user data for the next scene to pick up, not into SaveData
 			// directly.
 			manager.mUserData.playerData.Add("maxlife",max);

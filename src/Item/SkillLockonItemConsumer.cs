@@ -16,7 +16,7 @@ namespace Item
 
 		public ItemConsumeResult Excecute ()
 		{
-			var manager = SingletonMonoBehaviour<BustUp>.Instance;
+			var manager = BustUp.Instance;
 			// A null rate means no targeting effect is active.
 			var rate = manager.GetLockonRate();
 
